@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System;
 using System.Windows.Forms;
 using Zentevik.velbeLio.DirectControlUI.Properties;
-using TextAssets;
+using ID = Zentevik.velbeLio.DirectControlUI.TextAssets.ID;
 
 
 

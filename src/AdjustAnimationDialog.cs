@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Zentevik.velbeLio.DirectControlUI.velbeLioData;
 using Zentevik.velbeLio.DirectControlUI.Properties;
-using TextAssets;
+using ID = Zentevik.velbeLio.DirectControlUI.TextAssets.ID;
 
 namespace Zentevik.velbeLio.DirectControlUI
 {
@@ -147,11 +147,11 @@ namespace Zentevik.velbeLio.DirectControlUI
             // written sceneData.AnimatedState.
             if (animatedStateHistory != (enableButton.Selected
                                     ? ScenesList.SceneAnimatedState.Animated
-                                    : ScenesList.SceneAnimatedState.SingleColour))
+                                    : ScenesList.SceneAnimatedState.NotAnimated))
             {
                 sceneData.AnimatedState = enableButton.Selected
                                             ? ScenesList.SceneAnimatedState.Animated
-                                            : ScenesList.SceneAnimatedState.SingleColour;
+                                            : ScenesList.SceneAnimatedState.NotAnimated;
                 sceneData.Modified = true;
             }
         }
@@ -186,7 +186,7 @@ namespace Zentevik.velbeLio.DirectControlUI
         {
             // The toggle writes straight to sceneData so listeners see the change at once.
             // Modified is left alone here and is set on OK.
-            sceneData.AnimatedState = newValue ? ScenesList.SceneAnimatedState.Animated : ScenesList.SceneAnimatedState.SingleColour;
+            sceneData.AnimatedState = newValue ? ScenesList.SceneAnimatedState.Animated : ScenesList.SceneAnimatedState.NotAnimated;
             SendAnimatedStateChangedEvent();
         }
 

@@ -248,7 +248,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 			
 			// Scene brightness scales only static scenes. For example, brightness 75 with scene
 			// brightness 33 gives 75 × 0.33 = 24.75, which the cast truncates to 24.
-			if( sceneData[this.runningSceneID-1].AnimatedState == SceneType.Static )	// Do not change when animated.
+			if( sceneData[this.runningSceneID-1].AnimatedState == ScenesList.SceneAnimatedState.NotAnimated )	// Do not change when animated.
 			{
 				float tmpBrightness = value.Brightness;
 				

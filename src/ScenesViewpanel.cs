@@ -105,7 +105,7 @@ namespace Zentevik.velbeLio.DirectControlUI
                     // Only a running static scene is restarted, using the current slider
                     // brightness.
                     if (this.startStopScene.Selected &&
-                        scene.AnimatedState == ScenesList.SceneAnimatedState.Static)
+                        scene.AnimatedState == ScenesList.SceneAnimatedState.NotAnimated)
                     {
                         sceneDatabase.RestartScene(this.brightnessSlider.Value);
                     }
@@ -426,7 +426,7 @@ namespace Zentevik.velbeLio.DirectControlUI
                 // Static scenes that follow a preset get two extra Run calls, each 500 ms apart.
                 // This adds another second of blocking.
                 if (ScenesList.IsPresetScene(lastSelected) && !ScenesList.IsPresetScene(selected) &&
-                    sceneData.AnimatedState == ScenesList.SceneAnimatedState.Static)
+                    sceneData.AnimatedState == ScenesList.SceneAnimatedState.NotAnimated)
                 {
                     System.Threading.Thread.Sleep(500);
                     

@@ -24,6 +24,11 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 			{
 				throw new Exception(string.Format("Internal error: invalid tag for DCAssetSection: {0}.", tag));
 			}
+			// Read in the order Write writes: the two reserved fields, the value count, the value.
+			data.ReadUInt32();
+			data.ReadUInt32();
+			data.ReadUInt16();
+			this.valueData = new DCIntegerValueData(data.ReadString());
         }
 
 		/// <summary>

@@ -52,6 +52,12 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 			{
 				throw new Exception(string.Format("Internal error: invalid tag for DCEffectSection: {0}.", tag));
 			}
+			// Read in the order Write writes.
+			this.effectID = data.ReadUInt32();
+			this.timeActive = data.ReadUInt32();
+			this.nParams = data.ReadUInt16();
+			this.name = data.ReadString();
+			this.timeField = new DCTimeValueData(Int32.Parse(data.ReadString(), System.Globalization.CultureInfo.InvariantCulture));
         }
 
 		/// <summary>
@@ -95,7 +101,7 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 			// Needs to write the tag and size first
 			base.Write(writer);
 
-			// effectID and timeActive stay 0 unless a subclass sets them.
+			// effectID and timeActive are 0 unless they were read from data.
 			writer.WriteUInt32(this.effectID);
 			writer.WriteUInt32(this.timeActive);
 			// nParams is written as stored and starts at 1.

@@ -1,7 +1,5 @@
 namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 {
-    using EasyMessageStuff;
-
     /// <summary>
     /// Receives velbeLio system messages.
     /// </summary>
