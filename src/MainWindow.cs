@@ -306,6 +306,7 @@ namespace Zentevik.velbeLio.DirectControlUI{
             WarningDialog warningDialog = new WarningDialog(MainWindow.ErrorStateText);
             warningDialog.ShowDialog();
             this.Close();
+            return;
          }
 
          string version = velbeLioSystem.GetVersion();
