@@ -36,6 +36,15 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 		/// </summary>
 		internal static void Log(ReportType type, string format, params object[] args)
 		{
+			WriteLogLine(type.ToString(), format, args);
+		}
+
+		/// <summary>
+		/// Writes one line "[tag] text" to the standard output. Without args the format is written
+		/// as it is; a format that does not fit its args is written with the args appended.
+		/// </summary>
+		internal static void WriteLogLine(string tag, string format, object[] args)
+		{
 			string text = format;
 			if (args != null && args.Length > 0)
 			{
@@ -48,7 +57,7 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 					text = format + " " + String.Join(", ", args);
 				}
 			}
-			Console.Out.WriteLine("[{0}] {1}", type, text);
+			Console.Out.WriteLine("[{0}] {1}", tag, text);
 		}
 
 		/// <summary>
