@@ -253,6 +253,9 @@ namespace Zentevik.velbeLio.DirectControlUI
 		// Protected constructor for singleton.
 		protected DeviceOverview()
 		{
+			// Set first: AddDevice in InitializeData reaches GetInstance for devices already
+			// registered, which would otherwise build overviews without end.
+			instance = this;
 			// Order matters. InitializeComponent creates the timer that InitializeVisuals
 			// configures, and InitializeVisuals sets up the device list and slot counters that
 			// AddDevice needs during InitializeData.

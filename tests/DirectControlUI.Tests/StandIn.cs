@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text;
 using Xunit;
 using Zentevik.velbeLio.DirectControlUI.velbeLioData;
 
@@ -58,6 +60,82 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				}
 				return database;
 			}
+		}
+
+		/// <summary>
+		/// The program's SceneDatabase, saving its scenes in the tests' folder.
+		/// </summary>
+		internal static SceneDatabase Scenes
+		{
+			get
+			{
+				DeviceDatabase devices = Database;
+				SceneDatabase scenes = SceneDatabase.GetInstance();
+				SceneData.SetFileDirectory(Folder);
+				return scenes;
+			}
+		}
+
+		/// <summary>
+		/// Deletes the saved file of the scene and reloads it, so it is a default scene again.
+		/// </summary>
+		internal static void Forget(int id)
+		{
+			File.Delete(Path.Combine(Folder, String.Format("Scene{0:00}.xml", id)));
+			Scenes.ReloadScene(id);
+		}
+
+		/// <summary>
+		/// The stand-in's lines so far.
+		/// </summary>
+		internal static string[] Lines()
+		{
+			return File.Exists(LogFile) ? File.ReadAllLines(LogFile) : new string[0];
+		}
+
+		/// <summary>
+		/// Runs the action and returns the stand-in's lines after it, once no line has come for 300 ms.
+		/// </summary>
+		internal static string[] Sent(Action action)
+		{
+			int before = Lines().Length;
+			action();
+			int count = -1;
+			DateTime end = DateTime.Now.AddSeconds(10);
+			while (Lines().Length != count && DateTime.Now < end)
+			{
+				count = Lines().Length;
+				System.Threading.Thread.Sleep(300);
+			}
+			return Lines().Skip(before).ToArray();
+		}
+
+		/// <summary>
+		/// What the lines sent the device last: "Stop", the text of a Play_V1 value (a colour as
+		/// the decimal of 0xRRGGBB, an intensity), or null.
+		/// </summary>
+		internal static string Last(string[] lines, DeviceData device)
+		{
+			return lines.Where(l => l.StartsWith("server " + device.ServerId + " ")).Select(Value).LastOrDefault();
+		}
+
+		internal static string Value(string line)
+		{
+			string[] parts = line.Split(' ');
+			if (parts[2] != "Play_V1")
+			{
+				return parts[2];
+			}
+			byte[] bytes = parts.Skip(3).Select(p => Convert.ToByte(p, 16)).ToArray();
+			return Encoding.ASCII.GetString(bytes, 22, bytes[20] | (bytes[21] << 8));
+		}
+
+		/// <summary>
+		/// A colour as the stand-in prints it, each channel 0..100.
+		/// </summary>
+		internal static string Rgb(int red, int green, int blue)
+		{
+			return ((red << 16) | (green << 8) | blue).ToString();
 		}
 
 		/// <summary>
