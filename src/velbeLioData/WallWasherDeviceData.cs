@@ -204,14 +204,11 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 		}
 
 		/// <summary>
-		/// Switches all three lights off.
+		/// Switches the selected light off; the scenes select each light in turn to switch it off.
 		/// </summary>
 		internal override void Stop()
 		{
-			foreach (LightDeviceData light in this.lights)
-			{
-				light.Stop();
-			}
+			this.Selected.Stop();
 		}
 
 		#endregion
