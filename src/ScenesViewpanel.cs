@@ -332,6 +332,7 @@ namespace Zentevik.velbeLio.DirectControlUI
                     if (saveChangesDialog.DialogResult == DialogResult.OK)
                     {
                         sceneData.Save();
+                        saveChangesButton.Enabled = false;
                     }
                     else
                     {

@@ -24,6 +24,9 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 					SceneDatabase scenes = StandIn.Scenes;
 					window = new MainWindow(TextAssets.ID.None);
 					window.Show();
+				}
+				if (window.State != MainWindow.DCUIState.Scenes)
+				{
 					window.State = MainWindow.DCUIState.Scenes;
 				}
 				return window;
@@ -65,6 +68,22 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		internal static void Press(string button)
 		{
 			Field<ActionButton>(Panel, button).PerformClick();
+		}
+
+		/// <summary>
+		/// Clicks the toggle button, of the panel when given a field name.
+		/// </summary>
+		internal static void Toggle(object button)
+		{
+			Call(button as ToggleButton ?? Field<ToggleButton>(Panel, (string)button), "ToggleButton_MouseClick", null, null);
+		}
+
+		/// <summary>
+		/// Moves the slider as a drag does.
+		/// </summary>
+		internal static void Slide(ValueSlider slider, int value)
+		{
+			Call(slider, "SetValue", value, true);
 		}
 
 		/// <summary>
@@ -158,6 +177,218 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 			{
 				View.Select(1);
 				StandIn.Forget(3);
+			}
+		}
+
+		[Fact]
+		public void StaticSceneSendsItsSettingsAndStopSwitchesEverythingOff()
+		{
+			SceneDatabase scenes = StandIn.Scenes;
+			DeviceData light = StandIn.Find("Test light");
+			DeviceData fan = StandIn.Find("Test fan");
+			SceneData scene = scenes.GetSceneData(5);
+			scene.Brightness = 50;
+			SceneLightDevice sceneLight = (SceneLightDevice)scene.GetSceneDevice(light);
+			sceneLight.Enabled = true;
+			sceneLight.Colour = new HSBColour(0, 100, 80);
+			SceneFanDevice sceneFan = (SceneFanDevice)scene.GetSceneDevice(fan);
+			sceneFan.Enabled = true;
+			sceneFan.Intensity = 60;
+			try
+			{
+				View.Select(5);
+				string[] sent = StandIn.Sent(() => View.Toggle("startStopScene"));
+				Assert.Equal(StandIn.Rgb(40, 0, 0), StandIn.Last(sent, light));
+				Assert.Equal("60", StandIn.Last(sent, fan));
+				foreach (string name in new[] { "Test wash L", "Test wash M", "Test wash R", "Test rumbler" })
+				{
+					Assert.Equal("Stop", StandIn.Last(sent, StandIn.Find(name)));
+				}
+
+				sent = StandIn.Sent(() => View.Slide(View.Field<ValueSlider>(View.Panel, "brightnessSlider"), 100));
+				Assert.Equal(StandIn.Rgb(80, 0, 0), StandIn.Last(sent, light));
+
+				sent = StandIn.Sent(() => View.Toggle("startStopScene"));
+				foreach (string registration in StandIn.Devices)
+				{
+					string name = registration.Split(new[] { "<Name>", "</Name>" }, StringSplitOptions.None)[1];
+					Assert.Equal("Stop", StandIn.Last(sent, StandIn.Find(name)));
+				}
+			}
+			finally
+			{
+				scene.Modified = false;
+				View.Select(1);
+				StandIn.Forget(5);
+			}
+		}
+
+		[Fact]
+		public void AnimatedSceneSweepsTheLightsThereAndBackAndStopsTheRest()
+		{
+			SceneDatabase scenes = StandIn.Scenes;
+			SceneData scene = scenes.GetSceneData(6);
+			scene.AnimatedState = ScenesList.SceneAnimatedState.Animated;
+			scene.ColourStart = 330;
+			scene.ColourEnd = 90;
+			scene.IntensityStart = 20;
+			scene.IntensityEnd = 60;
+			scene.Duration = 2;
+			DeviceData light = StandIn.Find("Test light");
+			try
+			{
+				View.Select(6);
+				int before = StandIn.Lines().Length;
+				// Over red: 330 to 90 and back, 60 degrees and 20 brightness a second.
+				Assert.Equal(new[] { SceneTests.Hsb(30, 100, 40), SceneTests.Hsb(90, 100, 60), SceneTests.Hsb(30, 100, 40), SceneTests.Hsb(330, 100, 20) },
+					SceneTests.Sweep(light, SceneTests.Hsb(330, 100, 20), 4, () => View.Toggle("startStopScene")));
+				string[] sent = StandIn.Lines().Skip(before).ToArray();
+				Assert.Equal("Stop", StandIn.Last(sent, StandIn.Find("Test fan")));
+				Assert.Equal("Stop", StandIn.Last(sent, StandIn.Find("Test rumbler")));
+
+				Assert.Equal("Stop", StandIn.Last(StandIn.Sent(() => View.Toggle("startStopScene")), light));
+				System.Threading.Thread.Sleep(1200);
+				Assert.Equal("Stop", StandIn.Last(StandIn.Lines(), light));
+			}
+			finally
+			{
+				scenes.StopScene(false);
+				View.Select(1);
+				StandIn.Forget(6);
+			}
+		}
+
+		[Fact]
+		public void PresetSceneSendsItsScriptAndStopStopsIt()
+		{
+			try
+			{
+				View.Select(12);
+				string[] sent = StandIn.Sent(() => View.Toggle("startStopScene"));
+				string script = Properties.Resources.velbeLio_script_scene_12;
+				Assert.Contains("script sent (" + script.Length + "): " + script, sent);
+
+				sent = StandIn.Sent(() => View.Toggle("startStopScene"));
+				Assert.Contains("script stopped", sent);
+				Assert.Equal("Stop", StandIn.Last(sent, StandIn.Find("Test light")));
+			}
+			finally
+			{
+				StandIn.Scenes.StopScene(false);
+				View.Select(1);
+			}
+		}
+
+		[Fact]
+		public void DeviceSettingsFollowAtOnceOkKeepsThemCancelRestoresThem()
+		{
+			SceneDatabase scenes = StandIn.Scenes;
+			ScenesViewPanel panel = View.Panel;
+			DeviceData light = StandIn.Find("Test light");
+			DeviceData fan = StandIn.Find("Test fan");
+			WallWasherDeviceData washer = StandIn.Database.VisibleDevices.GetOverviewDevices().OfType<WallWasherDeviceData>().Single();
+			SceneData scene = scenes.GetSceneData(4);
+			SceneFanDevice sceneFan = (SceneFanDevice)scene.GetSceneDevice(fan);
+			sceneFan.Enabled = true;
+			sceneFan.Intensity = 50;
+			try
+			{
+				View.Select(4);
+				View.Toggle("startStopScene");
+
+				// The fan follows its slider; Cancel puts it back.
+				string[] sent = StandIn.Sent(() => View.Answer<FanSettingsDialog>(() => View.Call(panel, "deviceOverview_DeviceClicked", fan), dialog =>
+				{
+					View.Slide(View.Field<ValueSlider>(dialog, "intensitySlider"), 70);
+					Assert.True(StandIn.WaitFor(() => StandIn.Last(StandIn.Lines(), fan) == "70"));
+					dialog.cancelButton.PerformClick();
+				}));
+				Assert.Equal("50", StandIn.Last(sent, fan));
+				Assert.Equal(50, sceneFan.Intensity);
+				Assert.False(scene.Modified);
+
+				// The wall washer's middle light, switched on in the dialog, shows at once; Cancel
+				// switches it off again.
+				washer.SelectedLight = WallWasherDeviceData.WallWasherLight.Middle;
+				DeviceData middle = StandIn.Find("Test wash M");
+				sent = StandIn.Sent(() => View.Answer<LightSettingsDialog>(() => View.Call(panel, "deviceOverview_DeviceClicked", washer), dialog =>
+				{
+					View.Toggle(View.Field<ToggleButton>(dialog, "enabledToggle"));
+					Assert.True(StandIn.WaitFor(() => StandIn.Last(StandIn.Lines(), middle) == StandIn.Rgb(100, 0, 0)));
+					dialog.cancelButton.PerformClick();
+				}));
+				Assert.Equal("Stop", StandIn.Last(sent, middle));
+				Assert.False(((SceneWallWasherDevice)scene.GetSceneDevice(washer)).MiddleEnabled);
+
+				// The light takes a new hue at once; OK keeps it and marks the scene modified.
+				sent = StandIn.Sent(() => View.Answer<LightSettingsDialog>(() => View.Call(panel, "deviceOverview_DeviceClicked", light), dialog =>
+				{
+					View.Toggle(View.Field<ToggleButton>(dialog, "enabledToggle"));
+					View.Call(View.Field<ColourSelector>(dialog, "colourSelector"), "SetHueValue", 120);
+					dialog.okButton.PerformClick();
+				}));
+				Assert.Equal(StandIn.Rgb(0, 100, 0), StandIn.Last(sent, light));
+				Assert.Equal(Tuple.Create(true, 100, Color.FromArgb(0, 255, 0)), View.Shown(light));
+				Assert.True(scene.Modified);
+				Assert.True(View.Field<ActionButton>(panel, "saveChangesButton").Enabled);
+			}
+			finally
+			{
+				scenes.StopScene(false);
+				View.Toggle("startStopScene");
+				scene.Modified = false;
+				View.Select(1);
+				StandIn.Forget(4);
+			}
+		}
+
+		[Fact]
+		public void SaveRenameAndUnsavedChangesOnLeavingTheScene()
+		{
+			SceneDatabase scenes = StandIn.Scenes;
+			ScenesViewPanel panel = View.Panel;
+			ValueSlider slider = View.Field<ValueSlider>(panel, "brightnessSlider");
+			ActionButton save = View.Field<ActionButton>(panel, "saveChangesButton");
+			ScenesList list = View.Field<ScenesList>(panel, "scenesList");
+			try
+			{
+				View.Select(7);
+				View.Slide(slider, 60);
+				Assert.True(save.Enabled);
+				View.Answer<SaveChangesDialog>(() => View.Press("saveChangesButton"), dialog => dialog.okButton.PerformClick());
+				Assert.False(save.Enabled);
+				Assert.Equal(60, SceneData.Load(7).Brightness);
+
+				View.Answer<RenameDialog>(() => View.Press("RenameSceneButton"), dialog =>
+				{
+					dialog.SceneName = "Test renamed";
+					dialog.okButton.PerformClick();
+				});
+				Assert.Equal("Test renamed", SceneData.Load(7).Name);
+				Assert.Equal("Test renamed", View.Field<Label>(panel, "sceneName").Text);
+				Assert.Equal("Test renamed", View.Field<string>(View.Field<Array>(list, "lineArray").GetValue(6), "labelString"));
+
+				// Another scene, with a change unsaved: No reloads the saved scene.
+				View.Slide(slider, 150);
+				View.Answer<SaveChangesDialog>(() => View.Select(8), dialog => dialog.cancelButton.PerformClick());
+				Assert.Equal(60, scenes.GetSceneData(7).Brightness);
+				Assert.False(scenes.GetSceneData(7).Modified);
+
+				// Leaving the view, with a change unsaved: Save saves it.
+				View.Select(7);
+				View.Slide(slider, 90);
+				View.Answer<SaveChangesDialog>(() => View.Press("configurationTabButton"), dialog => dialog.okButton.PerformClick());
+				Assert.Equal(90, SceneData.Load(7).Brightness);
+				// Back on the view, the saved scene has nothing to save.
+				Assert.True(View.Panel.Visible);
+				Assert.False(save.Enabled);
+			}
+			finally
+			{
+				scenes.GetSceneData(7).Modified = false;
+				View.Select(1);
+				StandIn.Forget(7);
+				list.SetSceneData(7, "");
 			}
 		}
 	}
