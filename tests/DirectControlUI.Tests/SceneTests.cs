@@ -22,14 +22,12 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		}
 
 		/// <summary>
-		/// The Play_V1 values the light gets from the animation after its start colour, up to the
-		/// given number. The start colour goes out together with the first step, which then
-		/// supersedes it in the server's queue when that has not been sent yet.
+		/// The Play_V1 values the light gets from the animation after the line count given, after
+		/// its start colour, up to the given number. The start colour goes out together with the
+		/// first step, which then supersedes it in the server's queue when that has not been sent.
 		/// </summary>
-		internal static string[] Sweep(DeviceData light, string startColour, int count, Action start)
+		internal static string[] Sweep(DeviceData light, string startColour, int count, int before)
 		{
-			int before = StandIn.Lines().Length;
-			start();
 			Func<string[]> values = () => StandIn.Lines().Skip(before).Where(l => l.StartsWith("server " + light.ServerId + " Play_V1"))
 				.Select(StandIn.Value).SkipWhile(v => v == startColour).ToArray();
 			StandIn.WaitFor(() => values().Length >= count);
@@ -122,7 +120,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		/// <summary>
 		/// The saved properties of a scene or a scene device, by name.
 		/// </summary>
-		private static Dictionary<string, object> Saved(object data)
+		internal static Dictionary<string, object> Saved(object data)
 		{
 			return data.GetType().GetProperties()
 				.Where(p => p.CanWrite && p.GetCustomAttribute<XmlIgnoreAttribute>() == null && p.Name != "DeviceData")
@@ -175,8 +173,10 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 			scene.Duration = 2;
 			try
 			{
+				int before = StandIn.Lines().Length;
+				scene.Run(false);
 				// 90 + 80 and 10 - 80 stop at the bounds; nothing is sent while it stays there.
-				Assert.Equal(new[] { Hsb(0, 100, 100), Hsb(0, 100, 0) }, Sweep(StandIn.Find("Test light"), Hsb(0, 100, 90), 2, () => scene.Run(false)));
+				Assert.Equal(new[] { Hsb(0, 100, 100), Hsb(0, 100, 0) }, Sweep(StandIn.Find("Test light"), Hsb(0, 100, 90), 2, before));
 			}
 			finally
 			{

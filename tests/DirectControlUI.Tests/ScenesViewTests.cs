@@ -239,9 +239,10 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 			{
 				View.Select(6);
 				int before = StandIn.Lines().Length;
+				View.Toggle("startStopScene");
 				// Over red: 330 to 90 and back, 60 degrees and 20 brightness a second.
 				Assert.Equal(new[] { SceneTests.Hsb(30, 100, 40), SceneTests.Hsb(90, 100, 60), SceneTests.Hsb(30, 100, 40), SceneTests.Hsb(330, 100, 20) },
-					SceneTests.Sweep(light, SceneTests.Hsb(330, 100, 20), 4, () => View.Toggle("startStopScene")));
+					SceneTests.Sweep(light, SceneTests.Hsb(330, 100, 20), 4, before));
 				string[] sent = StandIn.Lines().Skip(before).ToArray();
 				Assert.Equal("Stop", StandIn.Last(sent, StandIn.Find("Test fan")));
 				Assert.Equal("Stop", StandIn.Last(sent, StandIn.Find("Test rumbler")));
@@ -389,6 +390,85 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				View.Select(1);
 				StandIn.Forget(7);
 				list.SetSceneData(7, "");
+			}
+		}
+
+		[Fact]
+		public void AdjustAnimationPreviewsCancelRestoresOkSetsTheScene()
+		{
+			SceneDatabase scenes = StandIn.Scenes;
+			ScenesViewPanel panel = View.Panel;
+			ScenesList list = View.Field<ScenesList>(panel, "scenesList");
+			SceneData scene = scenes.GetSceneData(2);
+			object original = SceneTests.Saved(scene);
+			Func<ScenesList.SceneAnimatedState> listed = () => View.Field<ScenesList.SceneAnimatedState>(View.Field<Array>(list, "lineArray").GetValue(1), "animatedState");
+			try
+			{
+				View.Select(2);
+				View.Answer<AdjustAnimationDialog>(() => View.Press("createAnimationButton"), dialog =>
+				{
+					View.Field<DualSlider>(dialog, "brightnessSlider").BrightnessStart = 100;
+					View.Field<TimeSlider>(dialog, "durationSlider").ValueInSeconds = 120;
+					View.Toggle(View.Field<ToggleButton>(dialog, "enableButton"));
+					Assert.Equal(ScenesList.SceneAnimatedState.Animated, listed());
+
+					// The preview sweeps the hues of 120 s in 60 s: 6 degrees a second.
+					int before = StandIn.Lines().Length;
+					View.Answer<SmallDialog>(() => View.Call(dialog, "previewButton_Click", null, EventArgs.Empty), preview =>
+					{
+						Assert.Equal(new[] { SceneTests.Hsb(6, 100, 100) }, SceneTests.Sweep(StandIn.Find("Test light"), SceneTests.Hsb(0, 100, 100), 1, before));
+						preview.okButton.PerformClick();
+					});
+					dialog.cancelButton.PerformClick();
+				});
+				Assert.Equal(original, SceneTests.Saved(scene));
+				Assert.False(scene.Modified);
+				Assert.Equal(ScenesList.SceneAnimatedState.NotAnimated, listed());
+
+				View.Answer<AdjustAnimationDialog>(() => View.Press("createAnimationButton"), dialog =>
+				{
+					View.Field<DualSlider>(dialog, "colourSlider").ColourStart = 90;
+					View.Field<TimeSlider>(dialog, "durationSlider").ValueInSeconds = 120;
+					View.Toggle(View.Field<ToggleButton>(dialog, "enableButton"));
+					dialog.okButton.PerformClick();
+				});
+				Assert.Equal(new object[] { ScenesList.SceneAnimatedState.Animated, 90, 120, true },
+					new object[] { scene.AnimatedState, scene.ColourStart, scene.Duration, scene.Modified });
+				Assert.Equal(ScenesList.SceneAnimatedState.Animated, listed());
+				Assert.True(View.Field<ActionButton>(panel, "saveChangesButton").Enabled);
+				Assert.False(View.Field<ValueSlider>(panel, "brightnessSlider").Enabled);
+			}
+			finally
+			{
+				scene.Modified = false;
+				View.Select(1);
+				StandIn.Forget(2);
+				list.SetSceneData(2, ScenesList.SceneAnimatedState.NotAnimated);
+			}
+		}
+
+		[Fact]
+		public void SuspendingStopsTheSceneAndLocksStartUntilResume()
+		{
+			ToggleButton start = View.Field<ToggleButton>(View.Panel, "startStopScene");
+			ToggleButton suspend = View.Field<ConfigurationViewPanel>(View.Window, "configurationViewPanel").StopButton;
+			try
+			{
+				View.Toggle(start);
+				string[] sent = StandIn.Sent(() => View.Toggle(suspend));
+				Assert.False(StandIn.Scenes.IsSceneRunning());
+				Assert.Equal("Stop", StandIn.Last(sent, StandIn.Find("Test light")));
+				Assert.False(start.Selected);
+				Assert.False(start.Enabled);
+
+				View.Toggle(suspend);
+				Assert.True(start.Enabled);
+				Assert.False(start.Selected);
+			}
+			finally
+			{
+				suspend.Selected = false;
+				start.Selected = false;
 			}
 		}
 	}
