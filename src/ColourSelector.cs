@@ -264,6 +264,11 @@ namespace Zentevik.velbeLio.DirectControlUI
             SetInfoTextEvent += MainWindow.SetInfoTextHandler;
 
             hueWheel.SetInfoTextEvent += MainWindow.SetInfoTextHandler;
+
+            // Mono gives the pointer over the hue wheel's hole to the wheel, not to the saturation
+            // slider beneath it, so the wheel's presses and moves are passed on here as well.
+            hueWheel.MouseDown += delegate(object sender, MouseEventArgs e) { ColourSelector_MouseDown(this, new MouseEventArgs(e.Button, e.Clicks, e.X + hueWheel.Left, e.Y + hueWheel.Top, e.Delta)); };
+            hueWheel.MouseMove += delegate(object sender, MouseEventArgs e) { ColourSelector_MouseMove(this, new MouseEventArgs(e.Button, e.Clicks, e.X + hueWheel.Left, e.Y + hueWheel.Top, e.Delta)); };
         }
 
         private void hueWheel_Changed(object sender, int newValue)

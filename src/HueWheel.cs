@@ -53,6 +53,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 		Image bgImage;
 		Image puckImage;
 		Rectangle puckArea;
+		bool ringPressed;
 
 		public HueWheel()
 		{
@@ -177,13 +178,17 @@ namespace Zentevik.velbeLio.DirectControlUI
 
 		void HueWheel_MouseDown(object sender, MouseEventArgs mouseEvent)
 		{
-			SetHueFromCoords(mouseEvent.X, mouseEvent.Y);
+			// Mono hands this control the presses in the ring's hole too; they belong to the
+			// saturation slider beneath, which ColourSelector passes them on to.
+			ringPressed = Region.IsVisible(mouseEvent.Location);
+			if (ringPressed)
+				SetHueFromCoords(mouseEvent.X, mouseEvent.Y);
 		}
 
 		void HueWheel_MouseMove(object sender, MouseEventArgs mouseEvent)
 		{
 			//If the mouse button is pressed as the mouse moves, act as if the user clicked on the widget
-			if (mouseEvent.Button != MouseButtons.None)
+			if (mouseEvent.Button != MouseButtons.None && ringPressed)
 				SetHueFromCoords(mouseEvent.X, mouseEvent.Y);
 		}
 

@@ -321,15 +321,23 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				Assert.Equal("Stop", StandIn.Last(sent, middle));
 				Assert.False(((SceneWallWasherDevice)scene.GetSceneDevice(washer)).MiddleEnabled);
 
-				// The light takes a new hue at once; OK keeps it and marks the scene modified.
+				// The light takes a new hue and saturation at once; OK keeps them and marks the scene
+				// modified. The saturation handle lies in the hole of the hue wheel, which gets the
+				// pointer there under Mono: it is dragged up by 27 pixels.
 				sent = StandIn.Sent(() => View.Answer<LightSettingsDialog>(() => View.Call(panel, "deviceOverview_DeviceClicked", light), dialog =>
 				{
 					View.Toggle(View.Field<ToggleButton>(dialog, "enabledToggle"));
-					View.Call(View.Field<ColourSelector>(dialog, "colourSelector"), "SetHueValue", 120);
+					ColourSelector selector = View.Field<ColourSelector>(dialog, "colourSelector");
+					View.Call(selector, "SetHueValue", 120);
+					HueWheel wheel = View.Field<HueWheel>(selector, "hueWheel");
+					Point handle = new Point(125 - wheel.Left, 118 - wheel.Top);
+					View.Call(wheel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, handle.X, handle.Y, 0));
+					View.Call(wheel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, handle.X, handle.Y, 0));
+					View.Call(wheel, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, handle.X, handle.Y - 27, 0));
 					dialog.okButton.PerformClick();
 				}));
-				Assert.Equal(StandIn.Rgb(0, 100, 0), StandIn.Last(sent, light));
-				Assert.Equal(Tuple.Create(true, 100, Color.FromArgb(0, 255, 0)), View.Shown(light));
+				Assert.Equal(SceneTests.Hsb(120, 48, 100), StandIn.Last(sent, light));
+				Assert.Equal(Tuple.Create(true, 100, ColourConvertor.HSBToColor(120, 48, 100)), View.Shown(light));
 				Assert.True(scene.Modified);
 				Assert.True(View.Field<ActionButton>(panel, "saveChangesButton").Enabled);
 			}
