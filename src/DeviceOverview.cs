@@ -253,6 +253,10 @@ namespace Zentevik.velbeLio.DirectControlUI
 		// Protected constructor for singleton.
 		protected DeviceOverview()
 		{
+			// Set first: InitializeData adds the devices already registered, and painting them
+			// reads GetInstance, which would otherwise build another overview, without end.
+			instance = this;
+
 			// Order matters. InitializeComponent creates the timer that InitializeVisuals
 			// configures, and InitializeVisuals sets up the device list and slot counters that
 			// AddDevice needs during InitializeData.
