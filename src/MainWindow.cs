@@ -324,6 +324,9 @@ namespace Zentevik.velbeLio.DirectControlUI{
       private void MainWindow_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
             // Runs for every close, including the one OnShown makes after an error warning.
             DeviceDatabase.GetInstance().Closing = true;
+            // Hidden here, on the UI thread: under Mono, a tray icon still shown at exit is hidden
+            // by its finalizer after the window system is gone, and the process crashes or hangs.
+            notifyIcon.Visible = false;
       }
 
       public static void SetInfoTextHandler(Object sender, TextAssets.ID textId) {
