@@ -40,10 +40,12 @@ namespace Zentevik.velbeLio.DirectControlUI
             // Overrides the designer default of 100 with the stored global brightness. It must run
             // after InitializeComponent, which creates the slider.
             this.brightnessSlider.Value = DeviceDatabase.GetInstance().GlobalBrightness;
+
+            deviceOverview.ContentChanged += new DeviceOverview.DeviceOverContentChanged(OverviewContentChanged);
         }
 
         /// <summary>
-        /// This event handler is called from the ViewPanel base class when any change is made to the content of the devices shown on the
+        /// This event handler is called by the DeviceOverview's ContentChanged event when any change is made to the content of the devices shown on the
         /// DeviceOverview (e.g. a new device was added, an existing device disappeared or was configured).
         /// </summary>
         /// <param name="type"></param>
@@ -52,12 +54,13 @@ namespace Zentevik.velbeLio.DirectControlUI
             // Any removal closes an open configuration dialog, whichever device was removed.
             if (type == DeviceOverview.ChangeType.Removed)
             {
-                if (configurationDialog != null)
+                ConfigurationDialog dialog = configurationDialog;
+                if (dialog != null)
                 {
-                    // Dialogue exists and device has been removed, close it.
-                    configurationDialog.Close();
-                    configurationDialog.Dispose();
-                    configurationDialog = null;
+                    // Dialogue exists and device has been removed, close it. Removals come on a
+                    // velbeLio thread, so it is closed on its own thread; deviceOverview_DeviceClicked
+                    // then disposes it when ShowDialog returns.
+                    dialog.Invoke(new MethodInvoker(dialog.Close));
                 }
             }
         }
