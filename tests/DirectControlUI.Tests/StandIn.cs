@@ -1,5 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using Zentevik.velbeLio.DirectControlUI.velbeLioData;
 
@@ -71,6 +78,199 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				System.Threading.Thread.Sleep(20);
 			}
 			return condition();
+		}
+
+		/// <summary>
+		/// The commands the stand-in got since the log had <paramref name="mark"/> lines, as
+		/// "server text": the command read back by DCCommand.FetchCommand, or as the stand-in
+		/// printed it ("type hex") when that does not read it (a fan's intensity, a reset).
+		/// </summary>
+		internal static List<string> Sent(int mark)
+		{
+			List<string> sent = new List<string>();
+			foreach (string line in File.ReadAllLines(LogFile).Skip(mark).Where(l => l.StartsWith("server ")))
+			{
+				string[] words = line.Split(' ');
+				byte[] bytes = words.Skip(3).Select(b => Convert.ToByte(b, 16)).ToArray();
+				DCCommand command = DCCommand.FetchCommand(new DCDataReader(bytes), false);
+				sent.Add(words[1] + " " + (command != null ? command.ToString() : string.Join(" ", words.Skip(2))));
+			}
+			return sent;
+		}
+
+		/// <summary>
+		/// The number of lines in the stand-in's log, to pass to Sent later.
+		/// </summary>
+		internal static int Mark()
+		{
+			DeviceDatabase devices = Database; // the stand-in, and its log, start with it
+			return File.ReadAllLines(LogFile).Length;
+		}
+
+		/// <summary>
+		/// Connects to the stand-in again after a test closed the program's window (which shuts
+		/// the connection down), and waits for its devices.
+		/// </summary>
+		internal static void Reconnect()
+		{
+			Database.Closing = false;
+			velbeLioSystem.Startup();
+			Assert.True(WaitFor(() => StandInDevices().Count == Devices.Length));
+		}
+
+		/// <summary>
+		/// The visible devices (each wall washer light on its own) that the stand-in registers.
+		/// </summary>
+		internal static List<DeviceData> StandInDevices()
+		{
+			return Database.VisibleDevices.GetVelbeLioDevices().Where(v => Devices.Any(d => d.Contains("<Name>" + v.Name + "<"))).ToList();
+		}
+
+		/// <summary>
+		/// Writes the program's configuration file (or deletes it, for null) and returns what it
+		/// held before (null for none), so that a test can put it back.
+		/// </summary>
+		internal static string SetConfigurationFile(string text)
+		{
+			string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Properties.Resources.configuration_data_file);
+			string before = File.Exists(file) ? File.ReadAllText(file) : null;
+			if (text == null)
+			{
+				File.Delete(file);
+			}
+			else
+			{
+				File.WriteAllText(file, text);
+			}
+			return before;
+		}
+
+		private static Form ui;
+		private static MainWindow window;
+		private static Exception uiError;
+
+		/// <summary>
+		/// Runs the action on the tests' UI thread, which pumps messages as the program's main
+		/// thread does, and throws what it or an event handler on that thread threw.
+		/// </summary>
+		internal static void OnUi(Action action)
+		{
+			if (ui == null)
+			{
+				ManualResetEvent ready = new ManualResetEvent(false);
+				Thread thread = new Thread(() =>
+				{
+					Application.ThreadException += (sender, e) => uiError = e.Exception;
+					ui = new Form();
+					IntPtr handle = ui.Handle;
+					ready.Set();
+					Application.Run();
+				});
+				thread.IsBackground = true;
+				thread.SetApartmentState(ApartmentState.STA);
+				thread.Start();
+				ready.WaitOne();
+			}
+			ui.Invoke(new MethodInvoker(() =>
+			{
+				try { action(); }
+				catch (Exception e) { uiError = e; }
+			}));
+			Exception error = uiError;
+			uiError = null;
+			if (error != null)
+			{
+				ExceptionDispatchInfo.Capture(error).Throw();
+			}
+		}
+
+		/// <summary>
+		/// The program's main window, made once per test run as Program.Main makes it, on the UI
+		/// thread. It is shown off screen, away from the pointer, so that no hover tests a device.
+		/// </summary>
+		internal static MainWindow Window
+		{
+			get
+			{
+				if (window == null)
+				{
+					DeviceDatabase devices = Database; // first, with the tests' devices
+					OnUi(() =>
+					{
+						window = new MainWindow(TextAssets.ID.None);
+						window.StartPosition = FormStartPosition.Manual;
+						window.Location = new Point(-2000, -2000);
+						window.Show();
+					});
+					OnUi(() => { }); // after OnShown, which Show posts
+				}
+				return window;
+			}
+		}
+
+		/// <summary>
+		/// On the UI thread: calls handle with the next modal form that opens, which handle
+		/// closes (or the form is closed when handle throws). Dispose the timer if none is to come.
+		/// </summary>
+		internal static System.Windows.Forms.Timer OnNextModal(Action<Form> handle)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 50;
+			timer.Tick += (sender, e) =>
+			{
+				Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+				if (modal != null)
+				{
+					timer.Dispose();
+					try { handle(modal); }
+					catch (Exception error)
+					{
+						uiError = error;
+						modal.Close();
+					}
+				}
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>
+		/// The value of a field or property of any visibility.
+		/// </summary>
+		internal static object Get(object target, string name)
+		{
+			for (Type type = target.GetType(); type != null; type = type.BaseType)
+			{
+				const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				FieldInfo field = type.GetField(name, all);
+				if (field != null)
+				{
+					return field.GetValue(target);
+				}
+				PropertyInfo property = type.GetProperty(name, all);
+				if (property != null)
+				{
+					return property.GetValue(target);
+				}
+			}
+			throw new MissingMemberException(target.GetType().Name, name);
+		}
+
+		/// <summary>
+		/// Calls a method of any visibility, as the program's events would.
+		/// </summary>
+		internal static object Call(object target, string name, params object[] args)
+		{
+			for (Type type = target.GetType(); type != null; type = type.BaseType)
+			{
+				MethodInfo method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (method != null)
+				{
+					try { return method.Invoke(target, args); }
+					catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+				}
+			}
+			throw new MissingMethodException(target.GetType().Name, name);
 		}
 
 		/// <summary>
