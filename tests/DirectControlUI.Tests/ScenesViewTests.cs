@@ -37,29 +37,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 
 		internal static T Field<T>(object owner, string name)
 		{
-			for (Type type = owner.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (field != null)
-				{
-					return (T)field.GetValue(owner);
-				}
-			}
-			throw new MissingFieldException(owner.GetType().Name, name);
-		}
-
-		internal static object Call(object owner, string name, params object[] args)
-		{
-			for (Type type = owner.GetType(); type != null; type = type.BaseType)
-			{
-				MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-					.FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
-				if (method != null)
-				{
-					return method.Invoke(owner, args);
-				}
-			}
-			throw new MissingMethodException(owner.GetType().Name, name);
+			return (T)StandIn.Get(owner, name);
 		}
 
 		/// <summary>
@@ -75,7 +53,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		/// </summary>
 		internal static void Toggle(object button)
 		{
-			Call(button as ToggleButton ?? Field<ToggleButton>(Panel, (string)button), "ToggleButton_MouseClick", null, null);
+			StandIn.Call(button as ToggleButton ?? Field<ToggleButton>(Panel, (string)button), "ToggleButton_MouseClick", null, null);
 		}
 
 		/// <summary>
@@ -83,7 +61,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		/// </summary>
 		internal static void Slide(ValueSlider slider, int value)
 		{
-			Call(slider, "SetValue", value, true);
+			StandIn.Call(slider, "SetValue", value, true);
 		}
 
 		/// <summary>
@@ -91,7 +69,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		/// </summary>
 		internal static void Select(int id)
 		{
-			Call(Field<ScenesList>(Panel, "scenesList"), "SetSelection", id, true);
+			StandIn.Call(Field<ScenesList>(Panel, "scenesList"), "SetSelection", id, true);
 		}
 
 		/// <summary>
@@ -135,7 +113,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		/// </summary>
 		internal static Tuple<bool, int, Color> Shown(DeviceData device, int segment = 0)
 		{
-			object overviewDevice = Call(DeviceOverview.GetInstance(), "FindOverviewDevice", device);
+			object overviewDevice = StandIn.Call(DeviceOverview.GetInstance(), "FindOverviewDevice", device);
 			return Tuple.Create(Field<bool[]>(overviewDevice, "enabledInSceneSetting")[segment],
 				Field<int[]>(overviewDevice, "intensitySetting")[segment], Field<Color[]>(overviewDevice, "colourSetting")[segment]);
 		}
@@ -298,7 +276,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				View.Toggle("startStopScene");
 
 				// The fan follows its slider; Cancel puts it back.
-				string[] sent = StandIn.Sent(() => View.Answer<FanSettingsDialog>(() => View.Call(panel, "deviceOverview_DeviceClicked", fan), dialog =>
+				string[] sent = StandIn.Sent(() => View.Answer<FanSettingsDialog>(() => StandIn.Call(panel, "deviceOverview_DeviceClicked", fan), dialog =>
 				{
 					View.Slide(View.Field<ValueSlider>(dialog, "intensitySlider"), 70);
 					Assert.True(StandIn.WaitFor(() => StandIn.Last(StandIn.Lines(), fan) == "70"));
@@ -312,7 +290,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				// switches it off again.
 				washer.SelectedLight = WallWasherDeviceData.WallWasherLight.Middle;
 				DeviceData middle = StandIn.Find("Test wash M");
-				sent = StandIn.Sent(() => View.Answer<LightSettingsDialog>(() => View.Call(panel, "deviceOverview_DeviceClicked", washer), dialog =>
+				sent = StandIn.Sent(() => View.Answer<LightSettingsDialog>(() => StandIn.Call(panel, "deviceOverview_DeviceClicked", washer), dialog =>
 				{
 					View.Toggle(View.Field<ToggleButton>(dialog, "enabledToggle"));
 					Assert.True(StandIn.WaitFor(() => StandIn.Last(StandIn.Lines(), middle) == StandIn.Rgb(100, 0, 0)));
@@ -324,16 +302,16 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				// The light takes a new hue and saturation at once; OK keeps them and marks the scene
 				// modified. The saturation handle lies in the hole of the hue wheel, which gets the
 				// pointer there under Mono: it is dragged up by 27 pixels.
-				sent = StandIn.Sent(() => View.Answer<LightSettingsDialog>(() => View.Call(panel, "deviceOverview_DeviceClicked", light), dialog =>
+				sent = StandIn.Sent(() => View.Answer<LightSettingsDialog>(() => StandIn.Call(panel, "deviceOverview_DeviceClicked", light), dialog =>
 				{
 					View.Toggle(View.Field<ToggleButton>(dialog, "enabledToggle"));
 					ColourSelector selector = View.Field<ColourSelector>(dialog, "colourSelector");
-					View.Call(selector, "SetHueValue", 120);
+					StandIn.Call(selector, "SetHueValue", 120);
 					HueWheel wheel = View.Field<HueWheel>(selector, "hueWheel");
 					Point handle = new Point(125 - wheel.Left, 118 - wheel.Top);
-					View.Call(wheel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, handle.X, handle.Y, 0));
-					View.Call(wheel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, handle.X, handle.Y, 0));
-					View.Call(wheel, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, handle.X, handle.Y - 27, 0));
+					StandIn.Call(wheel, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, handle.X, handle.Y, 0));
+					StandIn.Call(wheel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, handle.X, handle.Y, 0));
+					StandIn.Call(wheel, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, handle.X, handle.Y - 27, 0));
 					dialog.okButton.PerformClick();
 				}));
 				Assert.Equal(SceneTests.Hsb(120, 48, 100), StandIn.Last(sent, light));
@@ -422,7 +400,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 
 					// The preview sweeps the hues of 120 s in 60 s: 6 degrees a second.
 					int before = StandIn.Lines().Length;
-					View.Answer<SmallDialog>(() => View.Call(dialog, "previewButton_Click", null, EventArgs.Empty), preview =>
+					View.Answer<SmallDialog>(() => StandIn.Call(dialog, "previewButton_Click", null, EventArgs.Empty), preview =>
 					{
 						Assert.Equal(new[] { SceneTests.Hsb(6, 100, 100) }, SceneTests.Sweep(StandIn.Find("Test light"), SceneTests.Hsb(0, 100, 100), 1, before));
 						preview.okButton.PerformClick();
