@@ -688,10 +688,8 @@ namespace Zentevik.velbeLio.DirectControlUI
 		}
 
 		/// <summary>
-		/// Puts the dragged device into the least-used slot of newPosition, then re-slots every
-		/// device whose location is the zone the dragged device left. The dragged device's Location
-		/// is set before that loop, so it is only re-slotted again when it was dropped back into
-		/// its own zone.
+		/// Puts the dragged device into the least-used slot of newPosition, then moves every other
+		/// device of newPosition into the zone the dragged device left.
 		/// </summary>
 		private void MoveDraggedDevice(DeviceLocation newPosition)
 		{
@@ -709,10 +707,11 @@ namespace Zentevik.velbeLio.DirectControlUI
 			deviceUnderCursor.deviceData.Location = newPosition;
 			foreach (OverviewDevice overviewDevice in deviceArray)
 			{
-				if (overviewDevice.deviceData.Location == targetPosition)
+				if ((overviewDevice != deviceUnderCursor) && (newPosition != targetPosition) && (overviewDevice.deviceData.Location == newPosition))
 				{
 					DeallocateDeviceCentrePoint(overviewDevice.deviceData.Location, overviewDevice.CentrePoint);
 					Invalidate(overviewDevice);
+					overviewDevice.deviceData.Location = targetPosition;
 					overviewDevice.CentrePoint = AllocateDeviceCentrePoint(targetPosition);
 					Invalidate(overviewDevice);
 				}

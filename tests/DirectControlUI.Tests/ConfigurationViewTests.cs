@@ -269,25 +269,29 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		}
 
 		[Fact]
-		public void DraggingADeviceToAnotherZoneSendsItsNewPosition()
+		public void DraggingADeviceToAnotherZoneSendsItsNewPositionAndSwapsTheDeviceThere()
 		{
 			DeviceData fan = StandIn.Find("Test fan");
-			// To the south-east, then back east.
-			foreach (object[] drop in new[] { new object[] { new Point(420, 400), DeviceLocation.SouthEast, "se" }, new object[] { new Point(450, 280), DeviceLocation.East, "e" } })
+			DeviceData light = StandIn.Find("Test light");
+			// The fan (east) onto the light (north-west), then back: the light takes each vacated zone.
+			foreach (object[] drop in new[] { new object[] { DeviceLocation.NorthWest, "nw", DeviceLocation.East, "e" }, new object[] { DeviceLocation.East, "e", DeviceLocation.NorthWest, "nw" } })
 			{
 				int mark = StandIn.Mark();
 				StandIn.OnUi(() =>
 				{
 					Point from = Entries()[fan];
+					Point to = Entries()[light];
 					Mouse("MouseMove", from);
 					Mouse("MouseDown", from, MouseButtons.Left);
-					Mouse("MouseMove", (Point)drop[0], MouseButtons.Left);
-					Mouse("MouseUp", (Point)drop[0], MouseButtons.Left);
+					Mouse("MouseMove", to, MouseButtons.Left);
+					Mouse("MouseUp", to, MouseButtons.Left);
 					Mouse("MouseMove", new Point(0, 0));
-					Assert.Equal(drop[1], fan.Location);
-					Assert.Equal(drop[1], StandIn.Call(Overview, "FindCompassPosition", Entries()[fan]));
+					Assert.Equal(drop[0], fan.Location);
+					Assert.Equal(drop[2], light.Location);
+					Assert.Equal(drop[2], StandIn.Call(Overview, "FindCompassPosition", Entries()[light]));
 				});
-				Assert.True(StandIn.WaitFor(() => SentTo(fan, mark).Contains("DCGetSetCommand[Position=" + drop[2] + " bottom]")));
+				Assert.True(StandIn.WaitFor(() => SentTo(fan, mark).Contains("DCGetSetCommand[Position=" + drop[1] + " bottom]")));
+				Assert.True(StandIn.WaitFor(() => SentTo(light, mark).Contains("DCGetSetCommand[Position=" + drop[3] + " middle]")));
 			}
 		}
 

@@ -271,7 +271,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 			{
 				if (window == null)
 				{
-					DeviceDatabase devices = Database; // first, with the tests' devices
+					SceneDatabase scenes = Scenes; // first, with the tests' devices and scenes folder
 					OnUi(() =>
 					{
 						window = new MainWindow(TextAssets.ID.None);
