@@ -80,7 +80,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				});
 			}
 			Assert.Equal(1, closings);
-			string[] lines = File.ReadAllLines(StandIn.LogFile).Skip(mark).ToArray();
+			string[] lines = StandIn.Lines().Skip(mark).ToArray();
 			StandIn.Reconnect();
 			return lines;
 		}

@@ -132,8 +132,16 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 			{
 				return parts[2];
 			}
-			byte[] bytes = parts.Skip(3).Select(p => Convert.ToByte(p, 16)).ToArray();
+			byte[] bytes = Bytes(parts);
 			return Encoding.ASCII.GetString(bytes, 22, bytes[20] | (bytes[21] << 8));
+		}
+
+		/// <summary>
+		/// The bytes of a stand-in line "server id type hex...", split into its words.
+		/// </summary>
+		private static byte[] Bytes(string[] words)
+		{
+			return words.Skip(3).Select(b => Convert.ToByte(b, 16)).ToArray();
 		}
 
 		/// <summary>
@@ -165,11 +173,10 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		internal static List<string> Sent(int mark)
 		{
 			List<string> sent = new List<string>();
-			foreach (string line in File.ReadAllLines(LogFile).Skip(mark).Where(l => l.StartsWith("server ")))
+			foreach (string line in Lines().Skip(mark).Where(l => l.StartsWith("server ")))
 			{
 				string[] words = line.Split(' ');
-				byte[] bytes = words.Skip(3).Select(b => Convert.ToByte(b, 16)).ToArray();
-				DCCommand command = DCCommand.FetchCommand(new DCDataReader(bytes), false);
+				DCCommand command = DCCommand.FetchCommand(new DCDataReader(Bytes(words)), false);
 				sent.Add(words[1] + " " + (command != null ? command.ToString() : string.Join(" ", words.Skip(2))));
 			}
 			return sent;
@@ -181,7 +188,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		internal static int Mark()
 		{
 			DeviceDatabase devices = Database; // the stand-in, and its log, start with it
-			return File.ReadAllLines(LogFile).Length;
+			return Lines().Length;
 		}
 
 		/// <summary>

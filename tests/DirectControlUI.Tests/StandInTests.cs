@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 using Zentevik.velbeLio.DirectControlUI.velbeLioData;
@@ -26,7 +25,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 			light.Color = new RGBColour(100, 0, 0);
 			// 0x640000 = 6553600, sent as its text.
 			string expected = "server " + light.ServerId + " Play_V1 00 00 02 00 01 00 03 00";
-			Assert.True(StandIn.WaitFor(() => File.ReadAllLines(StandIn.LogFile).Any(l => l.StartsWith(expected) && l.Contains("36 35 35 33 36 30 30"))));
+			Assert.True(StandIn.WaitFor(() => StandIn.Lines().Any(l => l.StartsWith(expected) && l.Contains("36 35 35 33 36 30 30"))));
 		}
 	}
 }
