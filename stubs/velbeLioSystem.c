@@ -5,7 +5,8 @@
  * library that answers the native calls src/velbeLioData/velbeLioSystem.cs
  * imports, so that the program and its tests can run on a machine without the
  * velbeLio system. It is built (gcc -shared -fPIC) into the program's output
- * folder under the file name Mono loads for that import: libamBXDLL.so.
+ * folder under the file name Mono loads for the import in
+ * src/velbeLioData/velbeLioSystem.cs.
  *
  * What it does:
  *   DLL_Startup      keeps the four callbacks, answers DLL_OK.
@@ -16,6 +17,13 @@
  *                    the path compiled in as VELBELIO_STUB_DEVICES_DEFAULT):
  *                    one registration script per non-empty line, server IDs
  *                    1, 2, ... in line order; calls server-found once per line.
+ *                    Then, until DLL_Shutdown, it reads that file again about
+ *                    twice a second, as its model of what is plugged in: a
+ *                    line gone prints "lost server <id>" and calls
+ *                    server-lost (that ID is unknown from then on); a new
+ *                    line gets the next unused ID, prints "found server <id>"
+ *                    and calls server-found. Lines that stay keep their IDs.
+ *                    While the file cannot be read, nothing changes.
  *   DLL_SendData     unknown id -> DLL_ERROR_UNKNOWN_ID. Otherwise prints
  *                    "server <id> <ControlType> <hex bytes>" and, for
  *                    GetRegistration, also prints
@@ -31,8 +39,9 @@
  *
  * Threads: the program calls in from several threads (a message thread and
  * one thread per server), so the shared state sits behind one mutex. The
- * callbacks are called on the calling thread, outside the mutex; the managed
- * side copies the data and posts it to its own message thread.
+ * callbacks are called on the calling thread (the watch thread for a device
+ * unplugged or plugged in later), outside the mutex; the managed side copies
+ * the data and posts it to its own message thread.
  */
 
 #define _POSIX_C_SOURCE 200809L
@@ -44,6 +53,7 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
 
 #ifndef VELBELIO_STUB_DEVICES_DEFAULT
 /* The build passes the absolute path of stubs/devices.txt as a string literal. */
@@ -84,9 +94,17 @@ static ServerLostCallback server_lost_cb = NULL;
 static FunctionReceivedCallback function_received_cb = NULL;
 static DebugDataCallback debug_data_cb = NULL;
 
-/* Registration script of server i+1 is scripts[i]. */
+/* Registration script of server i+1 is scripts[i]; NULL once that server is
+ * lost. script_count is the highest ID handed out. */
 static char **scripts = NULL;
 static int script_count = 0;
+
+/* The devices file that DLL_FindServers read, and the thread that watches it. */
+static char *devices_path = NULL;
+static pthread_t watch_thread;
+static int watching = 0;
+static int watch_stop = 0;
+static pthread_cond_t watch_wake = PTHREAD_COND_INITIALIZER;
 
 /* ------------------------------------------------------------------ */
 /* Output                                                              */
@@ -164,8 +182,9 @@ static void free_scripts(char **list, int count)
 
 /* Reads the devices file: one script per non-empty line (a line of blanks
  * counts as empty; a trailing CR is dropped). Returns 0 on success, -1 when
- * the file cannot be read (nothing is returned then). */
-static int read_devices_file(const char *path, char ***out_list, int *out_count)
+ * the file cannot be read (nothing is returned then; the problem goes to
+ * standard error when report is set). */
+static int read_devices_file(const char *path, char ***out_list, int *out_count, int report)
 {
     FILE *file = fopen(path, "r");
     char *line = NULL;
@@ -177,6 +196,9 @@ static int read_devices_file(const char *path, char ***out_list, int *out_count)
     *out_list = NULL;
     *out_count = 0;
     if (file == NULL) {
+        if (!report) {
+            return -1;
+        }
         fprintf(stderr, "velbeLio stand-in: cannot read devices file '%s': %s. No server found.\n",
                 path, strerror(errno));
         return -1;
@@ -205,8 +227,10 @@ static int read_devices_file(const char *path, char ***out_list, int *out_count)
         count++;
     }
     if (ferror(file)) {
-        fprintf(stderr, "velbeLio stand-in: error reading devices file '%s': %s. No server found.\n",
-                path, strerror(errno));
+        if (report) {
+            fprintf(stderr, "velbeLio stand-in: error reading devices file '%s': %s. No server found.\n",
+                    path, strerror(errno));
+        }
         free(line);
         fclose(file);
         free_scripts(list, count);
@@ -256,6 +280,115 @@ static void control_type_name(int type, char *buffer, size_t size)
 }
 
 /* ------------------------------------------------------------------ */
+/* Watching the devices file                                           */
+/* ------------------------------------------------------------------ */
+
+/* Compares the devices file with the servers: a server whose line is gone is
+ * lost, a line that no server has becomes a new server. */
+static void watch_once(void)
+{
+    char **lines = NULL;
+    char *path, *matched = NULL;
+    int *lost = NULL;
+    int count = 0, lost_count = 0, first_new, new_count = 0, id, i;
+    ServerFoundCallback found;
+    ServerLostCallback lost_cb;
+
+    pthread_mutex_lock(&state_lock);
+    path = devices_path != NULL ? strdup(devices_path) : NULL;
+    pthread_mutex_unlock(&state_lock);
+    if (path == NULL || read_devices_file(path, &lines, &count, 0) != 0) {
+        free(path);
+        return;
+    }
+    free(path);
+
+    pthread_mutex_lock(&state_lock);
+    matched = calloc((size_t)count + 1, 1);
+    lost = malloc(sizeof(int) * ((size_t)script_count + 1));
+    if (!initialised || watch_stop || matched == NULL || lost == NULL) {
+        pthread_mutex_unlock(&state_lock);
+        free(matched);
+        free(lost);
+        free_scripts(lines, count);
+        return;
+    }
+    for (id = 1; id <= script_count; id++) {
+        if (scripts[id - 1] == NULL) {
+            continue;
+        }
+        for (i = 0; i < count && (matched[i] || strcmp(lines[i], scripts[id - 1]) != 0); i++) {
+        }
+        if (i < count) {
+            matched[i] = 1;
+        } else {
+            free(scripts[id - 1]);
+            scripts[id - 1] = NULL;
+            lost[lost_count++] = id;
+        }
+    }
+    first_new = script_count + 1;
+    for (i = 0; i < count; i++) {
+        char **grown;
+        if (matched[i]) {
+            continue;
+        }
+        grown = realloc(scripts, sizeof(char *) * (size_t)(script_count + 1));
+        if (grown == NULL) {
+            break;
+        }
+        scripts = grown;
+        scripts[script_count++] = lines[i];
+        lines[i] = NULL;
+        new_count++;
+    }
+    found = server_found_cb;
+    lost_cb = server_lost_cb;
+    pthread_mutex_unlock(&state_lock);
+    free_scripts(lines, count);
+    free(matched);
+
+    for (i = 0; i < lost_count; i++) {
+        out_line("lost server %d", lost[i]);
+        if (lost_cb != NULL) {
+            lost_cb(lost[i]);
+        }
+    }
+    free(lost);
+    for (id = first_new; id < first_new + new_count; id++) {
+        out_line("found server %d", id);
+        if (found != NULL) {
+            found(id);
+        }
+    }
+}
+
+/* The watch thread: reads the devices file twice a second until DLL_Shutdown. */
+static void *watch_devices(void *unused)
+{
+    struct timespec wake;
+
+    (void)unused;
+    for (;;) {
+        pthread_mutex_lock(&state_lock);
+        clock_gettime(CLOCK_REALTIME, &wake);
+        wake.tv_nsec += 500000000L;
+        if (wake.tv_nsec >= 1000000000L) {
+            wake.tv_sec++;
+            wake.tv_nsec -= 1000000000L;
+        }
+        while (!watch_stop && pthread_cond_timedwait(&watch_wake, &state_lock, &wake) != ETIMEDOUT) {
+        }
+        if (watch_stop) {
+            pthread_mutex_unlock(&state_lock);
+            return NULL;
+        }
+        pthread_mutex_unlock(&state_lock);
+        watch_once();
+    }
+}
+
+/* ------------------------------------------------------------------ */
 /* Exports                                                             */
 /* ------------------------------------------------------------------ */
 
@@ -276,7 +409,17 @@ EXPORT DLL_CallStatus DLL_Startup(ServerFoundCallback serverFound, ServerLostCal
 EXPORT void DLL_Shutdown(void)
 {
     char **old_scripts;
-    int old_count;
+    int old_count, was_watching;
+
+    pthread_mutex_lock(&state_lock);
+    was_watching = watching;
+    watching = 0;
+    watch_stop = 1;
+    pthread_cond_broadcast(&watch_wake);
+    pthread_mutex_unlock(&state_lock);
+    if (was_watching && !pthread_equal(watch_thread, pthread_self())) {
+        pthread_join(watch_thread, NULL);
+    }
 
     pthread_mutex_lock(&state_lock);
     initialised = 0;
@@ -288,6 +431,8 @@ EXPORT void DLL_Shutdown(void)
     old_count = script_count;
     scripts = NULL;
     script_count = 0;
+    free(devices_path);
+    devices_path = NULL;
     pthread_mutex_unlock(&state_lock);
     free_scripts(old_scripts, old_count);
     out_line("shutdown");
@@ -340,7 +485,7 @@ EXPORT DLL_CallStatus DLL_FindServers(void)
         path = VELBELIO_STUB_DEVICES_DEFAULT;
     }
     /* An unreadable file finds no server, but the search itself "started". */
-    read_devices_file(path, &new_scripts, &new_count);
+    read_devices_file(path, &new_scripts, &new_count, 1);
 
     pthread_mutex_lock(&state_lock);
     old_scripts = scripts;
@@ -348,6 +493,12 @@ EXPORT DLL_CallStatus DLL_FindServers(void)
     scripts = new_scripts;
     script_count = new_count;
     found = server_found_cb;
+    free(devices_path);
+    devices_path = strdup(path);
+    if (!watching) {
+        watch_stop = 0;
+        watching = pthread_create(&watch_thread, NULL, watch_devices, NULL) == 0;
+    }
     pthread_mutex_unlock(&state_lock);
     free_scripts(old_scripts, old_count);
 
@@ -377,7 +528,7 @@ EXPORT DLL_CallStatus DLL_SendData(int id, const unsigned char *data, int dataLe
         pthread_mutex_unlock(&state_lock);
         return DLL_ERROR_NOT_INITIALISED;
     }
-    if (id < 1 || id > script_count) {
+    if (id < 1 || id > script_count || scripts[id - 1] == NULL) {
         pthread_mutex_unlock(&state_lock);
         out_line("unknown server %d: DLL_ERROR_UNKNOWN_ID", id);
         return DLL_ERROR_UNKNOWN_ID;

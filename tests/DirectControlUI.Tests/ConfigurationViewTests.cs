@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -299,16 +299,19 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		public void ADeviceWhoseServerIsLostLeavesTheOverviewAndClosesItsDialog()
 		{
 			ConfigurationViewPanel panel = Panel;
-			DeviceDatabase.TEST_FakeServer(3001, Encoding.UTF8.GetBytes(StandIn.Registration("Lost fan", "fan_l", "fan", "s")));
+			string devicesFile = Path.Combine(StandIn.Folder, "devices.txt");
+			string[] devices = File.ReadAllLines(devicesFile);
+			WriteDevices(devicesFile, devices.Concat(new[] { StandIn.Registration("Lost fan", "fan_l", "fan", "s") }));
+			Assert.True(StandIn.WaitFor(() => StandIn.Find("Lost fan") != null));
 			DeviceData lost = StandIn.Find("Lost fan");
+			Assert.True(StandIn.WaitFor(() => { bool shown = false; StandIn.OnUi(() => shown = Entries().ContainsKey(lost)); return shown; }));
 			bool stayedOpen = false;
 			StandIn.OnUi(() =>
 			{
-				Assert.Contains(lost, Entries().Keys);
 				using (StandIn.OnNextModal(dialog => new Thread(() =>
 				{
-					// The velbeLio system reports the loss on its own thread.
-					StandIn.Call(StandIn.Database, "velbeLioSystem_ServerLost", 3001);
+					// Unplugged: the stand-in reports the loss on its own thread.
+					WriteDevices(devicesFile, devices);
 					if (!StandIn.WaitFor(() => !dialog.Visible))
 					{
 						stayedOpen = true;
@@ -322,6 +325,16 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				Assert.Null(StandIn.Get(panel, "configurationDialog"));
 				Assert.DoesNotContain(lost, Entries().Keys);
 			});
+		}
+
+		/// <summary>
+		/// Replaces the devices file at once, so the stand-in never reads half of it.
+		/// </summary>
+		private static void WriteDevices(string devicesFile, IEnumerable<string> lines)
+		{
+			File.WriteAllLines(devicesFile + ".new", lines);
+			File.Delete(devicesFile);
+			File.Move(devicesFile + ".new", devicesFile);
 		}
 	}
 }
