@@ -283,6 +283,18 @@ static void control_type_name(int type, char *buffer, size_t size)
 /* Watching the devices file                                           */
 /* ------------------------------------------------------------------ */
 
+/* Prints and reports the servers first .. first + count - 1 as found. */
+static void report_found(ServerFoundCallback found, int first, int count)
+{
+    int id;
+    for (id = first; id < first + count; id++) {
+        out_line("found server %d", id);
+        if (found != NULL) {
+            found(id);
+        }
+    }
+}
+
 /* Compares the devices file with the servers: a server whose line is gone is
  * lost, a line that no server has becomes a new server. */
 static void watch_once(void)
@@ -355,12 +367,7 @@ static void watch_once(void)
         }
     }
     free(lost);
-    for (id = first_new; id < first_new + new_count; id++) {
-        out_line("found server %d", id);
-        if (found != NULL) {
-            found(id);
-        }
-    }
+    report_found(found, first_new, new_count);
 }
 
 /* The watch thread: reads the devices file twice a second until DLL_Shutdown. */
@@ -471,7 +478,7 @@ EXPORT DLL_CallStatus DLL_FindServers(void)
     const char *path = getenv("VELBELIO_STUB_DEVICES");
     char **new_scripts = NULL;
     char **old_scripts;
-    int new_count = 0, old_count, id;
+    int new_count = 0, old_count;
     ServerFoundCallback found;
 
     pthread_mutex_lock(&state_lock);
@@ -503,12 +510,7 @@ EXPORT DLL_CallStatus DLL_FindServers(void)
     free_scripts(old_scripts, old_count);
 
     out_line("find servers: %d from %s", new_count, path);
-    for (id = 1; id <= new_count; id++) {
-        out_line("found server %d", id);
-        if (found != NULL) {
-            found(id);
-        }
-    }
+    report_found(found, 1, new_count);
     return DLL_OK;
 }
 

@@ -299,9 +299,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		public void ADeviceWhoseServerIsLostLeavesTheOverviewAndClosesItsDialog()
 		{
 			ConfigurationViewPanel panel = Panel;
-			string devicesFile = Path.Combine(StandIn.Folder, "devices.txt");
-			string[] devices = File.ReadAllLines(devicesFile);
-			WriteDevices(devicesFile, devices.Concat(new[] { StandIn.Registration("Lost fan", "fan_l", "fan", "s") }));
+			WriteDevices(StandIn.Devices.Concat(new[] { StandIn.Registration("Lost fan", "fan_l", "fan", "s") }));
 			Assert.True(StandIn.WaitFor(() => StandIn.Find("Lost fan") != null));
 			DeviceData lost = StandIn.Find("Lost fan");
 			Assert.True(StandIn.WaitFor(() => { bool shown = false; StandIn.OnUi(() => shown = Entries().ContainsKey(lost)); return shown; }));
@@ -311,7 +309,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				using (StandIn.OnNextModal(dialog => new Thread(() =>
 				{
 					// Unplugged: the stand-in reports the loss on its own thread.
-					WriteDevices(devicesFile, devices);
+					WriteDevices(StandIn.Devices);
 					if (!StandIn.WaitFor(() => !dialog.Visible))
 					{
 						stayedOpen = true;
@@ -330,11 +328,11 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		/// <summary>
 		/// Replaces the devices file at once, so the stand-in never reads half of it.
 		/// </summary>
-		private static void WriteDevices(string devicesFile, IEnumerable<string> lines)
+		private static void WriteDevices(IEnumerable<string> lines)
 		{
-			File.WriteAllLines(devicesFile + ".new", lines);
-			File.Delete(devicesFile);
-			File.Move(devicesFile + ".new", devicesFile);
+			File.WriteAllLines(StandIn.DevicesFile + ".new", lines);
+			File.Delete(StandIn.DevicesFile);
+			File.Move(StandIn.DevicesFile + ".new", StandIn.DevicesFile);
 		}
 	}
 }

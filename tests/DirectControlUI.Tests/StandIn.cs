@@ -23,6 +23,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 	{
 		internal static readonly string Folder = Path.Combine(Path.GetTempPath(), "dcui-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
 		internal static readonly string LogFile = Path.Combine(Folder, "stand-in.log");
+		internal static readonly string DevicesFile = Path.Combine(Folder, "devices.txt");
 		private static DeviceDatabase database;
 
 		/// <summary>
@@ -57,9 +58,8 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				if (database == null)
 				{
 					Directory.CreateDirectory(Folder);
-					string devicesFile = Path.Combine(Folder, "devices.txt");
-					File.WriteAllLines(devicesFile, Devices);
-					Environment.SetEnvironmentVariable("VELBELIO_STUB_DEVICES", devicesFile);
+					File.WriteAllLines(DevicesFile, Devices);
+					Environment.SetEnvironmentVariable("VELBELIO_STUB_DEVICES", DevicesFile);
 					Environment.SetEnvironmentVariable("VELBELIO_STUB_LOG", LogFile);
 					database = DeviceDatabase.GetInstance();
 					WaitFor(() => database.VisibleDevices.GetOverviewDevices().Count >= 4);
