@@ -201,6 +201,7 @@ namespace Zentevik.velbeLio.DirectControlUI
                 previewSceneData.Run(true);
 
                 previewDialog.ShowDialog(this);
+                previewDialog.Dispose();
             }
         }
 

@@ -174,7 +174,7 @@ namespace Zentevik.velbeLio.DirectControlUI
                 }
 
             }
-            finally
+            catch (ThreadAbortException)
             {
                 // Cancels the abort raised by StopAnimated, so the thread ends quietly instead of
                 // rethrowing ThreadAbortException.

@@ -64,7 +64,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 							// 2
 							new Point[]{new Point(381, 275), new Point(461, 255), new Point(461, 295),
 										new Point(396, 280), new Point(476, 260), new Point(476, 300),
-										new Point(411, 285), new Point(491, 265), new Point(491, 265)},
+										new Point(411, 285), new Point(491, 265), new Point(491, 305)},
 
 							// 3
 							new Point[]{new Point(356, 345), new Point(426, 360), new Point(376, 395),
@@ -224,11 +224,12 @@ namespace Zentevik.velbeLio.DirectControlUI
 		public OverviewMode Mode
 		{
 			// Labels appear only in SceneSettings, and BoundingRectangle depends on the mode, so
-			// all devices are repainted on a change.
+			// all devices are repainted on a change, with the bounds of the old mode and the new.
 			set
 			{
 				if (mode != value)
 				{
+					InvalidateAllDevices();
 					mode = value;
 					InvalidateAllDevices();
 				}
@@ -705,15 +706,18 @@ namespace Zentevik.velbeLio.DirectControlUI
 			// vacated, found before the centre point changes.
 			deviceUnderCursor.CentrePoint = newCentrePoint;
 			deviceUnderCursor.deviceData.Location = newPosition;
-			foreach (OverviewDevice overviewDevice in deviceArray)
+			lock (deviceArray)
 			{
-				if ((overviewDevice != deviceUnderCursor) && (newPosition != targetPosition) && (overviewDevice.deviceData.Location == newPosition))
+				foreach (OverviewDevice overviewDevice in deviceArray)
 				{
-					DeallocateDeviceCentrePoint(overviewDevice.deviceData.Location, overviewDevice.CentrePoint);
-					Invalidate(overviewDevice);
-					overviewDevice.deviceData.Location = targetPosition;
-					overviewDevice.CentrePoint = AllocateDeviceCentrePoint(targetPosition);
-					Invalidate(overviewDevice);
+					if ((overviewDevice != deviceUnderCursor) && (newPosition != targetPosition) && (overviewDevice.deviceData.Location == newPosition))
+					{
+						DeallocateDeviceCentrePoint(overviewDevice.deviceData.Location, overviewDevice.CentrePoint);
+						Invalidate(overviewDevice);
+						overviewDevice.deviceData.Location = targetPosition;
+						overviewDevice.CentrePoint = AllocateDeviceCentrePoint(targetPosition);
+						Invalidate(overviewDevice);
+					}
 				}
 			}
 
@@ -754,14 +758,17 @@ namespace Zentevik.velbeLio.DirectControlUI
 						// position, so it is the zone the device was dropped into.
 						overviewDevice.CentrePoint = deviceDragOriginalCentrePoint;
 						overviewDevice.deviceData.Location = deviceDragOriginalPosition;
-						foreach (OverviewDevice ovdev in deviceArray)
+						lock (deviceArray)
 						{
-							if (ovdev.deviceData.Location == targetPosition)
+							foreach (OverviewDevice ovdev in deviceArray)
 							{
-								DeallocateDeviceCentrePoint(ovdev.deviceData.Location, ovdev.CentrePoint);
-								Invalidate(ovdev);
-								ovdev.CentrePoint = AllocateDeviceCentrePoint(targetPosition);
-								Invalidate(ovdev);
+								if (ovdev.deviceData.Location == targetPosition)
+								{
+									DeallocateDeviceCentrePoint(ovdev.deviceData.Location, ovdev.CentrePoint);
+									Invalidate(ovdev);
+									ovdev.CentrePoint = AllocateDeviceCentrePoint(targetPosition);
+									Invalidate(ovdev);
+								}
 							}
 						}
 					}
@@ -1238,7 +1245,8 @@ namespace Zentevik.velbeLio.DirectControlUI
 			lock (deviceArray)
 			{
 				int count = deviceArray.Count;
-				for (int i = 0; i < count; ++i)
+				// From the end, as in MouseMove: the topmost device under the pointer.
+				for (int i = count - 1; i >= 0; --i)
 				{
 					OverviewDevice device = (OverviewDevice)deviceArray[i];
 					if (device.Contains(mouseEvent.Location))
@@ -2166,7 +2174,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 				Point mouseOffsetPoint = mousePoint;
 				mouseOffsetPoint.Offset(-centrePoint.X, -centrePoint.Y);
 
-				return segmentData[(int)deviceData.Type][segmentIndex].Bounds.Contains(mouseOffsetPoint);
+				return segmentData[(int)deviceIndex][segmentIndex].Bounds.Contains(mouseOffsetPoint);
 			}
 
 			/// <summary>
@@ -2295,6 +2303,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 
 							Brush colour = new SolidBrush(colourSetting[0]);
 							gfx.FillRectangle(colour, dstArea.X + LABEL_INTENSITY_0_X, dstArea.Y + LABEL_COLOUR_0_Y, LABEL_BLOCK_WIDTH, LABEL_BLOCK_HEIGHT);
+							colour.Dispose();
 						}
 						else
 						{
@@ -2314,6 +2323,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 								gfx.DrawImage(labelColourBgImage, offset);
 								Brush colour = new SolidBrush(colourSetting[0]);
 								gfx.FillRectangle(colour, dstArea.X + LABEL_INTENSITY_0_X, dstArea.Y + LABEL_COLOUR_0_Y, LABEL_BLOCK_WIDTH, LABEL_BLOCK_HEIGHT);
+								colour.Dispose();
 							}
 							if (enabledInSceneSetting[1] && ((compositeDeviceEnabled & CompositeDeviceEnabledFlags.MiddleEnabled) != 0))
 							{
@@ -2328,6 +2338,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 								gfx.DrawImage(labelColourBgImage, offset);
 								Brush colour = new SolidBrush(colourSetting[1]);
 								gfx.FillRectangle(colour, dstArea.X + LABEL_INTENSITY_1_X, dstArea.Y + LABEL_COLOUR_1_Y, LABEL_BLOCK_WIDTH, LABEL_BLOCK_HEIGHT);
+								colour.Dispose();
 							}
 							if (enabledInSceneSetting[2] && ((compositeDeviceEnabled & CompositeDeviceEnabledFlags.RightEnabled) != 0))
 							{
@@ -2342,8 +2353,10 @@ namespace Zentevik.velbeLio.DirectControlUI
 								gfx.DrawImage(labelColourBgImage, offset);
 								Brush colour = new SolidBrush(colourSetting[2]);
 								gfx.FillRectangle(colour, dstArea.X + LABEL_INTENSITY_2_X, dstArea.Y + LABEL_COLOUR_2_Y, LABEL_BLOCK_WIDTH, LABEL_BLOCK_HEIGHT);
+								colour.Dispose();
 							}
 						}
+						white.Dispose();
 					}
 				}
 			}

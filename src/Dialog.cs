@@ -230,6 +230,7 @@ namespace Zentevik.velbeLio.DirectControlUI {
 
             // Draw logo
             g.DrawImage(logoImage, 0, 0);
+            g.Dispose();
 
             // New bg image
             this.BackgroundImage = newImage;

@@ -267,6 +267,7 @@ namespace Zentevik.velbeLio.DirectControlUI{
       private void aboutToolStripMenuItem_Click(object sender, EventArgs e) {
          SmallDialog aboutDialog = new SmallDialog(TextAssets.ID.id113_AM_t_about, TextAssets.ID.id114_version);
          aboutDialog.ShowDialog(this);
+         aboutDialog.Dispose();
       }
 
 

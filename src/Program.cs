@@ -180,11 +180,10 @@ namespace Zentevik.velbeLio.DirectControlUI
 			}
 
 			// A language code on the command line is applied after the system choice, so it always
-			// wins. Only the first argument is read.
-			if(cmdLine.Length > 0 ) {
-				// The argument must be a decimal LCID such as 1031. A hex form such as 0x0407, or
-				// any other non-numeric text, throws FormatException, which is not caught here.
-				int langCode = int.Parse(cmdLine[0]);
+			// wins. Only the first argument is read. It must be a decimal LCID such as 1031; a hex
+			// form such as 0x0407, or any other non-numeric text, leaves the system choice.
+			int langCode;
+			if(cmdLine.Length > 0 && int.TryParse(cmdLine[0], out langCode)) {
 				//select language manually ? 
 				switch(langCode) {
 				case 6: // Danish

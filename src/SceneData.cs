@@ -138,9 +138,11 @@ namespace Zentevik.velbeLio.DirectControlUI
 
             try
             {
-                streamReader = System.IO.File.OpenText(fileName.ToString());
-                newSceneData = (SceneData)xmlSerializer.Deserialize(streamReader);
-                streamReader.Close();
+                using (streamReader = System.IO.File.OpenText(fileName.ToString()))
+                {
+                    newSceneData = (SceneData)xmlSerializer.Deserialize(streamReader);
+                    streamReader.Close();
+                }
             }
             catch (Exception e)
             {
@@ -297,10 +299,12 @@ namespace Zentevik.velbeLio.DirectControlUI
             {
                 System.IO.StreamWriter streamWriter;
 
-                streamWriter = System.IO.File.CreateText(fileName.ToString());
-                xmlSerializer.Serialize(streamWriter, this);
-                streamWriter.Flush();
-                streamWriter.Close();
+                using (streamWriter = System.IO.File.CreateText(fileName.ToString()))
+                {
+                    xmlSerializer.Serialize(streamWriter, this);
+                    streamWriter.Flush();
+                    streamWriter.Close();
+                }
             }
             catch (Exception e)
             {

@@ -268,6 +268,7 @@ namespace Zentevik.velbeLio.DirectControlUI
                 sceneName.Text = sceneData.Name;
                 scenesList.SetSceneData(selected, sceneData.Name);
             }
+            renameSceneDialog.Dispose();
         }
 
         /// <summary>
@@ -295,6 +296,7 @@ namespace Zentevik.velbeLio.DirectControlUI
                 sceneData.Modified = false;
                 saveChangesButton.Enabled = false;
             }
+            saveChangesDialog.Dispose();
         }
         #endregion
 
@@ -354,6 +356,7 @@ namespace Zentevik.velbeLio.DirectControlUI
                     // Cleared on both paths, and only after the slider and displays above have
                     // been updated.
                     sceneData.Modified = false;
+                    saveChangesDialog.Dispose();
                 }
             }
         }

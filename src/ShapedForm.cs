@@ -61,9 +61,12 @@ namespace Zentevik.velbeLio.DirectControlUI {
         /// <param name="pevent">Event data from the Paint event</param>
         /// <remarks>Doing this means we don't get transparent bits in other forms, which we don't want</remarks>
         protected override void OnPaintBackground(PaintEventArgs pevent) {
-            // Base painting is skipped, so BackgroundImage must be set before the form first
-            // paints. Using the same source and target rectangle copies just the invalidated part
-            // at 1:1.
+            // Base painting is skipped while a BackgroundImage is set. Using the same source and
+            // target rectangle copies just the invalidated part at 1:1.
+            if (BackgroundImage == null) {
+                base.OnPaintBackground(pevent);
+                return;
+            }
             pevent.Graphics.DrawImage(BackgroundImage, pevent.ClipRectangle, pevent.ClipRectangle, GraphicsUnit.Pixel);
         }
 

@@ -40,7 +40,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 			}
 		}
 
-		private void ShapedWindow_KeyDown( object sender, KeyEventArgs e )
+		protected override void OnKeyDown( KeyEventArgs e )
 		{
 			// Alt+F4 only counts with Alt alone. It goes through the close button path, so the
 			// window is hidden, not closed.

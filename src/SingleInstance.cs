@@ -192,6 +192,11 @@ namespace Zentevik.velbeLio.DirectControlUI
 						}
 					}
 				}
+				foreach (Process p in processes)
+				{
+					p.Dispose ();
+				}
+				currProc.Dispose ();
 				return hResult;
 			}
 		}

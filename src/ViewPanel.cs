@@ -124,7 +124,12 @@ namespace Zentevik.velbeLio.DirectControlUI
 		protected override void OnPaintBackground(PaintEventArgs pevent)
 		{
 			// Source and destination rectangles are equal, so the image is drawn unscaled from the
-			// panel's origin. A null BackgroundImage throws here.
+			// panel's origin. Without a BackgroundImage the base paints the back colour.
+			if (this.BackgroundImage == null)
+			{
+				base.OnPaintBackground(pevent);
+				return;
+			}
 			pevent.Graphics.DrawImage(this.BackgroundImage, pevent.ClipRectangle, pevent.ClipRectangle, GraphicsUnit.Pixel);
 		}
 

@@ -4,7 +4,6 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 {
 	/// <summary>
 	/// The kinds of device the overview and the scenes know.
-	/// The order follows the rows of the overview's segment table: Light, WallWasher, Fan, SpeakerLight, Rumbler.
 	/// </summary>
 	public enum DeviceType
 	{

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -266,6 +267,44 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 			Assert.Equal(TextAssets.GetString(TextAssets.ID.id088_CP_t_faultyDevice), title);
 			Assert.False(toggle);
 			Assert.True(rumbler.Enabled);
+		}
+
+		[Fact]
+		public void ClickingTheTopmostOfTwoOverlappingDevicesOpensItsDialog()
+		{
+			ConfigurationViewPanel panel = Panel;
+			DeviceData top = null;
+			DeviceData clicked = null;
+			StandIn.OnUi(() =>
+			{
+				// The later of the two in the list is painted on top; it is moved onto the other.
+				ArrayList entries = (ArrayList)StandIn.Get(Overview, "deviceArray");
+				object[] pair = entries.Cast<object>().Where(e => new[] { "Test light", "Test fan" }.Contains(((DeviceData)StandIn.Get(e, "deviceData")).Name)).ToArray();
+				top = (DeviceData)StandIn.Get(pair[1], "deviceData");
+				PropertyInfo centre = pair[1].GetType().GetProperty("CentrePoint");
+				Point at = (Point)centre.GetValue(pair[0]);
+				Point was = (Point)centre.GetValue(pair[1]);
+				centre.SetValue(pair[1], at);
+				try
+				{
+					using (StandIn.OnNextModal(dialog =>
+					{
+						clicked = (DeviceData)StandIn.Get(dialog, "actualDeviceData");
+						StandIn.Call(dialog, "cancelButton_Clicked", dialog);
+						dialog.Close();
+					}))
+					{
+						Mouse("MouseMove", at);
+						Mouse("MouseClick", at, MouseButtons.Left);
+					}
+				}
+				finally
+				{
+					Mouse("MouseMove", new Point(0, 0));
+					centre.SetValue(pair[1], was);
+				}
+			});
+			Assert.Same(top, clicked);
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -167,6 +168,33 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 			Assert.Equal(TextAssets.GetString(TextAssets.ID.id114_version), ((Label)StandIn.Get(about, "dialogText")).Text);
 			Assert.Equal(3, log.ToString().Split('\n').Count(l => l.Contains("Execute command 'Help\\help.html'")));
 			Assert.True(window.Visible);
+		}
+
+		[Fact]
+		public void AWindowWithoutBackgroundPaintsAndPassesKeysOnAndAltF4HidesIt()
+		{
+			StandIn.OnUi(() =>
+			{
+				using (ShapedWindow shaped = new ShapedWindow())
+				using (ViewPanel panel = new ViewPanel())
+				using (Bitmap bitmap = new Bitmap(10, 10))
+				using (Graphics graphics = Graphics.FromImage(bitmap))
+				{
+					// No background image: the back colour is painted.
+					PaintEventArgs paint = new PaintEventArgs(graphics, new Rectangle(0, 0, 10, 10));
+					StandIn.Call(shaped, "OnPaintBackground", paint);
+					StandIn.Call(panel, "OnPaintBackground", paint);
+
+					shaped.Show();
+					int keys = 0;
+					shaped.KeyDown += (sender, e) => keys++;
+					StandIn.Call(shaped, "OnKeyDown", new KeyEventArgs(Keys.A));
+					Assert.Equal(1, keys);
+					Assert.True(shaped.Visible);
+					StandIn.Call(shaped, "OnKeyDown", new KeyEventArgs(Keys.F4 | Keys.Alt));
+					Assert.False(shaped.Visible);
+				}
+			});
 		}
 
 		[Fact]
