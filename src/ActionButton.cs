@@ -411,7 +411,10 @@ namespace Zentevik.velbeLio.DirectControlUI
       {
         base.ForeColor = value;
         // Only the setter is overridden; the getter is inherited. The brush is rebuilt so the next
-        // paint uses the new colour.
+        // paint uses the new colour. The first set, from InitializeComponent, has no brush to
+        // dispose yet.
+        if (textBrush != null)
+          textBrush.Dispose();
         textBrush = new SolidBrush(ForeColor);
       }
     }
@@ -464,6 +467,8 @@ namespace Zentevik.velbeLio.DirectControlUI
         {
           components.Dispose();
         }
+        textBrush.Dispose();
+        textFormat.Dispose();
       }
       base.Dispose( disposing );
     }

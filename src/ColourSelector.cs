@@ -294,7 +294,10 @@ namespace Zentevik.velbeLio.DirectControlUI
             // Label
             if (paintEvent.ClipRectangle.IntersectsWith(labelArea))
             {
-                graphics.DrawString(colourPickerLabelText, Font, new SolidBrush(ForeColor), labelArea, labelFormat);
+                using (Brush labelBrush = new SolidBrush(ForeColor))
+                {
+                    graphics.DrawString(colourPickerLabelText, Font, labelBrush, labelArea, labelFormat);
+                }
             }
 
             // Saturation slider
@@ -312,6 +315,7 @@ namespace Zentevik.velbeLio.DirectControlUI
                 // edges.
                 graphics.FillRectangle(gradientBrush, saturationSliderArea.X + SATURATION_SLIDER_AREA_MARGIN, saturationSliderArea.Y + SATURATION_SLIDER_AREA_MARGIN,
                                        saturationSliderArea.Width - (2 * SATURATION_SLIDER_AREA_MARGIN), saturationSliderArea.Height - (2 * SATURATION_SLIDER_AREA_MARGIN));
+                gradientBrush.Dispose();
                 
                 // The frame is drawn after the fill so it sits on top. The glow and then the
                 // handle are painted after it, so the glow never hides the handle.
@@ -337,6 +341,7 @@ namespace Zentevik.velbeLio.DirectControlUI
                         0, 0, saturationHandleFocusFaderImage.Width, saturationHandleFocusFaderImage.Height, 
                         GraphicsUnit.Pixel, imageAttributes);
                 }
+                imageAttributes.Dispose();
             }
 
             // Saturation handle itself

@@ -184,10 +184,11 @@ public DualSliderType Type
 		}
 
 		// Moves the handles to the two ends and forces Increasing. Each handle setter redraws only
-		// if its X actually changes.
+		// if its X actually changes, so the insert is laid out again for the forced direction.
 		SetV1HandlePosition(HANDLE_MIN_X);
 		SetV2HandlePosition(HANDLE_MAX_X);
 		direction = DirectionMode.Increasing;
+		ConfigureInsertAreas();
 
 		Invalidate();
 	}
@@ -604,6 +605,7 @@ Brush textBrush = new SolidBrush(this.ForeColor);
 	// Draw the label, and the slider background image
 	text2DrawingCtx.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 	text2DrawingCtx.DrawString(labelText, Font, textBrush, labelArea, labelFormat);
+	textBrush.Dispose();
 	text2DrawingCtx.DrawImage(sliderBgImage, sliderBgArea);
 
 	// Draw the insert image by combining two parts to create the dynamic appearance

@@ -383,6 +383,7 @@ namespace Zentevik.velbeLio.DirectControlUI
         {
           components.Dispose();
         }
+        imageAttributesForPaint.Dispose();
       }
       base.Dispose(disposing);
     }

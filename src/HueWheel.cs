@@ -159,6 +159,8 @@ namespace Zentevik.velbeLio.DirectControlUI
 
 			//Gives us the vector of the mouse click from the center of the widget as a polar coordinate
 			double vectorLength = Math.Sqrt(Math.Pow(deltaX, 2) + Math.Pow(deltaY, 2));
+			//The centre itself has no angle, so the hue stays as it is
+			if (vectorLength == 0) return;
 			double vectorAngle = Math.Acos(deltaX / vectorLength);
 
 			//Fix problem where we're doing an arccos by checking if we're in one of the bottom two segments

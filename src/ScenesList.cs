@@ -617,6 +617,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 					line.Paint(gfx, Font, textBrush);
 				}
 			}
+			textBrush.Dispose();
 		}
 		
 		private void ScenesList_MouseMove(object sender, MouseEventArgs mouseEvent)

@@ -82,8 +82,11 @@ namespace Zentevik.velbeLio.DirectControlUI
 			textArea.Width = (int)Math.Ceiling(renderArea.Width);
 			textArea.Height = (int)Math.Ceiling(renderArea.Height);
 				
-			// The bitmap takes its resolution from the control's graphics, so it is created before
-			// that object is disposed.
+			// The previous text's bitmap is released first. The new bitmap takes its resolution
+			// from the control's graphics, so it is created before that object is disposed.
+			if (textImage != null) {
+				textImage.Dispose();
+			}
 			textImage = new Bitmap(textArea.Width, textArea.Height, gfx);
 			gfx.Dispose();
 			
@@ -91,6 +94,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 			gfx.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 			gfx.DrawString(displayText, Font, textBrush, 0.0f, 0.0f);
 			gfx.Dispose();
+			textBrush.Dispose();
 		}
 		
 		private void ApplyTextID(TextAssets.ID ID)

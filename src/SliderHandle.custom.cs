@@ -59,6 +59,9 @@ namespace Zentevik.velbeLio.DirectControlUI {
             }
             set {
                 this.handleImage = value;
+                if (this.disabledRegion != null) {
+                    this.disabledRegion.Dispose();
+                }
                 // The pale region is built only while disabled. When enabled it is dropped, and
                 // SliderHandle_EnabledChanged builds it on the next disable.
                 if (!this.Enabled && this.handleImage != null) {
@@ -107,6 +110,12 @@ namespace Zentevik.velbeLio.DirectControlUI {
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
                 components.Dispose();
+            }
+            if (disposing) {
+                this.disabledBrush.Dispose();
+                if (this.disabledRegion != null) {
+                    this.disabledRegion.Dispose();
+                }
             }
             base.Dispose(disposing);
         }

@@ -321,6 +321,7 @@ namespace Zentevik.velbeLio.DirectControlUI {
                 labelText.AppendFormat("{0}{1}", this.value/SECTION_3_MIN_VALUE, TextAssets.GetString(TextAssets.ID.id070_G_t_Hours));
             }
             graphics.DrawString(labelText.ToString(), this.Font, blackBrush, this.valueArea, this.valueFormat);
+            blackBrush.Dispose();
         }
         
         private void sliderHandle_MouseDown(object sender, MouseEventArgs mouseEvent) {
@@ -378,6 +379,13 @@ namespace Zentevik.velbeLio.DirectControlUI {
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
                 components.Dispose();
+            }
+            if (disposing) {
+                // The images are this control's own copies: each Resources read makes a new one.
+                this.labelFormat.Dispose();
+                this.valueFormat.Dispose();
+                this.sliderBgImage.Dispose();
+                this.valueBgImage.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -154,6 +154,8 @@ namespace Zentevik.velbeLio.DirectControlUI
 				{
 					heightSlider = value;
 					ConfigureLabelText();
+					// The vertical label positions depend on the flag.
+					ConfigureValueSlider();
 					Invalidate();
 				}
 			}
@@ -249,6 +251,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 				base.ForeColor = value;
 				// Paint draws with textBrush, not ForeColor, so the brush is rebuilt on every
 				// change.
+				textBrush.Dispose();
 				textBrush = new SolidBrush( this.ForeColor );
 				Invalidate();
 			}
@@ -278,9 +281,9 @@ namespace Zentevik.velbeLio.DirectControlUI
 
 			imgAttr = new ImageAttributes();
 			cMatrix = new ColorMatrix();
-			// Scales the alpha channel of images drawn through imgAttr. It is used only for the
+			// Halves the alpha channel of images drawn through imgAttr. It is used only for the
 			// disabled fade in Paint.
-			cMatrix.Matrix33 = 128f;
+			cMatrix.Matrix33 = 0.5f;
 			imgAttr.SetColorMatrix(cMatrix);
 
 			minLabelLocation = new Point();
@@ -329,7 +332,8 @@ namespace Zentevik.velbeLio.DirectControlUI
 			// 53 + 57 = 110.
 			float handleRange = handleMaxPos - handleMinPos + 1;
 			float valueRange = maxValue - minValue;
-			float handlePosOffset = handleRange * (value - minValue) / valueRange;
+			// An empty range (Minimum equal to Maximum) puts the handle at the minimum end.
+			float handlePosOffset = ( valueRange > 0 ) ? handleRange * (value - minValue) / valueRange : 0;
 			sliderHandle.Invalidate();
 			switch ( orientation )
 			{
@@ -364,6 +368,7 @@ namespace Zentevik.velbeLio.DirectControlUI
 							sliderBgImage = Properties.Resources.slider_bg_dark_h;
 							break;
 					}
+					labelArea.X = 0;
 					labelArea.Width = HORZ_LABEL_WIDTH;
 					labelArea.Height = HORZ_LABEL_HEIGHT;
 					sliderBgArea.X = HORZ_SLIDER_BG_X;
@@ -596,6 +601,9 @@ namespace Zentevik.velbeLio.DirectControlUI
 				{
 					components.Dispose();
 				}
+				textBrush.Dispose();
+				imgAttr.Dispose();
+				labelFormat.Dispose();
 			}
 			base.Dispose( disposing );
 		}
