@@ -30,6 +30,10 @@
  *                    "registration from server <id>: <script>" and calls
  *                    function-received with that server's script.
  *   DLL_SendScript   prints the script.   DLL_StopScript  prints that it stopped.
+ * While env VELBELIO_STUB_FAIL holds a status number other than 0, DLL_SendData
+ * (to a known id), DLL_SendScript and DLL_StopScript answer that status and
+ * print "failed send to server <id>: <status>", "failed script send: <status>"
+ * or "failed script stop: <status>" instead.
  * Every call but DLL_Shutdown answers DLL_ERROR_NOT_INITIALISED before
  * DLL_Startup (and after DLL_Shutdown).
  *
@@ -445,6 +449,14 @@ EXPORT void DLL_Shutdown(void)
     out_line("shutdown");
 }
 
+/* The status that env VELBELIO_STUB_FAIL names, DLL_OK when it is unset. */
+static DLL_CallStatus forced_status(void)
+{
+    const char *status = getenv("VELBELIO_STUB_FAIL");
+
+    return status != NULL ? (DLL_CallStatus)atoi(status) : DLL_OK;
+}
+
 /* True between DLL_Startup and DLL_Shutdown. */
 static int is_started(void)
 {
@@ -520,6 +532,7 @@ EXPORT DLL_CallStatus DLL_SendData(int id, const unsigned char *data, int dataLe
     char *hex;
     char type_name[32];
     int type, i;
+    DLL_CallStatus failed;
     FunctionReceivedCallback received;
 
     if (data == NULL || dataLength < 0) {
@@ -534,6 +547,11 @@ EXPORT DLL_CallStatus DLL_SendData(int id, const unsigned char *data, int dataLe
         pthread_mutex_unlock(&state_lock);
         out_line("unknown server %d: DLL_ERROR_UNKNOWN_ID", id);
         return DLL_ERROR_UNKNOWN_ID;
+    }
+    if ((failed = forced_status()) != DLL_OK) {
+        pthread_mutex_unlock(&state_lock);
+        out_line("failed send to server %d: %d", id, failed);
+        return failed;
     }
     type = read_control_type(data, dataLength);
     received = function_received_cb;
@@ -574,9 +592,14 @@ EXPORT DLL_CallStatus DLL_SendScript(const char *script, int scriptLength)
 {
     char *text;
     size_t length;
+    DLL_CallStatus failed;
 
     if (!is_started()) {
         return DLL_ERROR_NOT_INITIALISED;
+    }
+    if ((failed = forced_status()) != DLL_OK) {
+        out_line("failed script send: %d", failed);
+        return failed;
     }
     /* scriptLength is the managed string's length in characters; the marshalled
      * text is NUL-terminated, so the whole of it is printed. */
@@ -589,9 +612,14 @@ EXPORT DLL_CallStatus DLL_SendScript(const char *script, int scriptLength)
 
 EXPORT DLL_CallStatus DLL_StopScript(void)
 {
+    DLL_CallStatus failed;
 
     if (!is_started()) {
         return DLL_ERROR_NOT_INITIALISED;
+    }
+    if ((failed = forced_status()) != DLL_OK) {
+        out_line("failed script stop: %d", failed);
+        return failed;
     }
     out_line("script stopped");
     return DLL_OK;

@@ -31,7 +31,7 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 		/// <param name="dataBytes">Data source</param>
 		internal DCDataReader(byte[] dataBytes)
 		{
-			// The UTF-8 encoding only affects PeekChar. ReadString decodes its own bytes.
+			// The UTF-8 encoding affects no read here. ReadString decodes its own bytes.
 			reader = new BinaryReader(new MemoryStream(dataBytes), System.Text.Encoding.UTF8);
 		}
 
@@ -44,9 +44,9 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 			bool more = false;
 			try
 			{
-				// PeekChar looks at the next character without moving the reader. Any exception it
-				// raises is logged and reported as no more data.
-				more = reader.PeekChar() != -1;
+				// Any byte left is data, whether or not it starts a valid character. Any exception
+				// is logged and reported as no more data.
+				more = reader.BaseStream.Position < reader.BaseStream.Length;
 			}
 			catch (Exception e)
 			{

@@ -170,6 +170,8 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
                 lock (theQueue)
                 {
                     theQueue.Clear();
+                    // Reset as GetMessage does for an empty queue, so the next GetMessage waits.
+                    semaphore.Reset();
                 }
             }
         }

@@ -499,8 +499,10 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
             DCTools.Log(DCTools.ReportType.Important, "Sending Command to server {0}: {1}", this.Id, DCTools.TEST_PrintDataBytes(functionData));
 
             velbeLioSystem.DLL_CallStatus result;
-            // This could take a few attempts as DLL_ERROR_SEND_FAILED can sometimes be returned:
-            while ((result = velbeLioSystem.SendData(this.Id, functionData)) == velbeLioSystem.DLL_CallStatus.DLL_ERROR_SEND_FAILED)
+            // This could take a few attempts as DLL_ERROR_SEND_FAILED can sometimes be returned.
+            // After the third the command is given up, so later commands are not held forever:
+            int attemptsLeft = 3;
+            while ((result = velbeLioSystem.SendData(this.Id, functionData)) == velbeLioSystem.DLL_CallStatus.DLL_ERROR_SEND_FAILED && --attemptsLeft > 0)
             {
                 DCTools.Log(DCTools.ReportType.Warning, "Error sending data: retrying command {0} ({1}).", identifier, commandString);
             }

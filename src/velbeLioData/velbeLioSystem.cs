@@ -394,17 +394,25 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
                                 break;
                         }
                         
-                        // After a stop, a pending script leads to a direct nested call. If the
-                        // stop succeeded, running is now false and the nested call sends
-                        // currentScript. If it failed, running is still true and the nested call
-                        // tries to stop again. The lock is re-entrant, so recursing while holding
-                        // it does not deadlock. Calling directly instead of posting keeps the stop
-                        // and the send inside one lock hold, so SendScript and StopScript cannot
-                        // change currentScript in between.
+                        // After a successful stop, a pending script leads to a direct nested call:
+                        // running is now false and the nested call sends currentScript. The lock
+                        // is re-entrant, so recursing while holding it does not deadlock. Calling
+                        // directly instead of posting keeps the stop and the send inside one lock
+                        // hold, so SendScript and StopScript cannot change currentScript in
+                        // between. If the stop failed, running is still true and SetScript is
+                        // posted again after DefaultTimeout to try the stop again, as
+                        // RequestServers retries.
                         if (currentScript != null) // new script has been assigned to be started when this one finished
                         {
-                            // restart if we accidentally got our timing wrong
-                            SetScript(); // do not use messageHandler, we are in it already.
+                            if (currentScriptRunning)
+                            {
+                                messageHandler.PostMessage(new velbeLioSystem.ActionMessage(new ActionMessage.NoArgActionFunction(velbeLioSystem.SetScript), ActionMessage.DefaultTimeout));
+                            }
+                            else
+                            {
+                                // restart if we accidentally got our timing wrong
+                                SetScript(); // do not use messageHandler, we are in it already.
+                            }
                         }
                     }
                     else if (currentScript != null) // not running, no reason to call stop.
@@ -427,10 +435,9 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
                                 // this means the previous script is not stopped yet and a new script could not be send.
                                 // resetting script (which stops the old and sends the new.
                                 DCTools.Log(DCTools.ReportType.Warning, "Failed to send script: {0}. Retrying.", callStatus);
-                                // The retry is a nested call on the same thread, still holding the
-                                // lock, with no delay. currentScriptRunning is still false, so the
-                                // nested call goes straight back into this send branch.
-                                SetScript();
+                                // The retry is posted with DefaultTimeout, as RequestServers retries,
+                                // and sends whatever currentScript is by then.
+                                messageHandler.PostMessage(new velbeLioSystem.ActionMessage(new ActionMessage.NoArgActionFunction(velbeLioSystem.SetScript), ActionMessage.DefaultTimeout));
                                 break;
                             case DLL_CallStatus.DLL_OK:
                                 // Only a DLL_OK send marks a script as running. After any other

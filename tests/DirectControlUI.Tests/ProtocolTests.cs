@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 using Zentevik.velbeLio.DirectControlUI.velbeLioData;
 
@@ -62,6 +63,14 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 			bytes[bytes.Length - 1] = (byte)'x';
 			DCGetSetCommand readBack = (DCGetSetCommand)DCCommand.FetchCommand(new DCDataReader(bytes), false);
 			Assert.Equal("DCGetSetCommand", readBack.ToString());
+		}
+
+		[Fact]
+		public void CommandAfterAHighByteIsRead()
+		{
+			// The word 200 (bytes c8 00) is no tag: the Stop after it is still found.
+			byte[] bytes = new byte[] { 0xc8, 0 }.Concat(new DCDataWriter(new DCStopCommand()).GetBytes()).ToArray();
+			Assert.Equal(DCControlSection.ControlType.Stop, DCCommand.FetchCommand(new DCDataReader(bytes), false).Type);
 		}
 	}
 }

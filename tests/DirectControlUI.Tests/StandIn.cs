@@ -61,6 +61,7 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 					File.WriteAllLines(DevicesFile, Devices);
 					Environment.SetEnvironmentVariable("VELBELIO_STUB_DEVICES", DevicesFile);
 					Environment.SetEnvironmentVariable("VELBELIO_STUB_LOG", LogFile);
+					Fail(0);
 					database = DeviceDatabase.GetInstance();
 					WaitFor(() => database.VisibleDevices.GetOverviewDevices().Count >= 4);
 				}
@@ -89,6 +90,15 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 		{
 			File.Delete(Path.Combine(Folder, String.Format("Scene{0:00}.xml", id)));
 			Scenes.ReloadScene(id);
+		}
+
+		/// <summary>
+		/// Makes the stand-in answer sends, script sends and script stops with the status (a
+		/// DLL_CallStatus number), or succeed again for 0.
+		/// </summary>
+		internal static void Fail(int status)
+		{
+			Environment.SetEnvironmentVariable("VELBELIO_STUB_FAIL", status.ToString());
 		}
 
 		/// <summary>
