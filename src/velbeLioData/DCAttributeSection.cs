@@ -25,6 +25,10 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
         /// Type of attribute of this instance.
         /// </summary>
         private AttributeType type;
+        /// <summary>
+        /// Type of attribute of this instance.
+        /// </summary>
+        internal AttributeType Type { get { return type; } }
 
 		/// <summary>
 		/// Value of this instance.
@@ -146,8 +150,8 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
 			base.Write(writer);
 			writer.WriteUInt32((uint)type);
 
-            // The count is always 1, the only count the reader accepts.
-            writer.WriteUInt16((ushort)1);		// # values
+            // The count is 1 with a value and 0 without. The reader accepts only 1.
+            writer.WriteUInt16((ushort)(this.valueData != null ? 1 : 0));		// # values
 			if (this.valueData != null)
 			{
 				this.valueData.Write(writer);

@@ -24,8 +24,7 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
         internal DCGetSetCommand(DeviceData device, DCAttributeSection.AttributeType changedAttribute) :
            base(new DCControlSection(DCControlSection.ControlType.Set))
         {
-            // attributeType is filled only by this constructor. The reader constructor leaves it
-            // at its default value.
+            // The reader constructor takes attributeType from the section it reads.
             this.attributeType = changedAttribute;
 
             DCValueData attributeValueData = null;
@@ -78,6 +77,7 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
         {
             // Reads exactly one attribute section, the one that follows the control section.
             this.attributeSection = (DCAttributeSection)DCAttributeSection.FetchSection(DCSection.SectionTag.Attribute, reader, false);
+            this.attributeType = this.attributeSection != null ? this.attributeSection.Type : DCAttributeSection.AttributeType.Invalid;
         }
 
         internal override void Write(DCDataWriter writer)

@@ -79,10 +79,12 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
                 if (currentMsg is ShutdownMessage)
                     break;
 
-                if (this.d != null)
+                // Read once: another thread may remove the last subscriber after the check.
+                DispatchMessageHandler handler = this.d;
+                if (handler != null)
                 {
                     DCTools.Log(DCTools.ReportType.Minor, "Dispatching message: {0}.", currentMsg);
-                    this.d(currentMsg);
+                    handler(currentMsg);
                 }
                 else
                 {

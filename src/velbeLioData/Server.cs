@@ -298,7 +298,7 @@ namespace Zentevik.velbeLio.DirectControlUI.velbeLioData
             }
 
 
-            String name = DCTools.GetVelbeLioStyleText(candidateNode, DCProtocol.tag_name);
+            String name = DCTools.GetNodeText(candidateNode[DCProtocol.tag_name]);
             if (String.IsNullOrEmpty(name))
             {
                 DCTools.Log(DCTools.ReportType.Warning, "Device has no name. Ignore.");
