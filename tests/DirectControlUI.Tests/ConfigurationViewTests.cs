@@ -305,6 +305,8 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 				}
 			});
 			Assert.Same(top, clicked);
+			// The hover's Stop arrives here, not in the next test.
+			StandIn.Sent(() => { });
 		}
 
 		[Fact]

@@ -44,7 +44,10 @@ namespace Zentevik.velbeLio.DirectControlUI.Tests
 			StandIn.Fail(0);
 			light.Color = new RGBColour(0, 0, 100);
 			Assert.True(StandIn.WaitFor(() => StandIn.Last(StandIn.Lines().Skip(mark).ToArray(), light) == StandIn.Rgb(0, 0, 100)));
-			Assert.Equal(3, StandIn.Lines().Skip(mark).Count(l => l == "failed send to server " + light.ServerId + ": 7"));
+			// Three tries for each command that met the failure: the colour, and any still queued.
+			int failed = StandIn.Lines().Skip(mark).Count(l => l == "failed send to server " + light.ServerId + ": 7");
+			Assert.InRange(failed, 3, 15);
+			Assert.Equal(0, failed % 3);
 		}
 
 		/// <summary>
